@@ -11,6 +11,7 @@ using WinAddress5.Languages;
 using System.IO;
 using System.ComponentModel;
 using System.Windows.Markup;
+using System.Windows.Navigation;
 
 namespace WinAddress5
 {

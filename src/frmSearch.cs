@@ -1,5 +1,6 @@
 using WinAddress5.Languages;
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;

@@ -225,6 +225,35 @@ namespace WinAddress5.ServiceReference1 {
 
 namespace WinAddress5.ServiceReference1 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="ServiceReference1.IService1")]
+    public interface IService1 {
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService1/IsRegister", ReplyAction="http://tempuri.org/IService1/IsRegisterResponse")]
+        bool IsRegister(string name, string email, string regKey, string app, string serialNumber, string culture);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService1/IsRegister", ReplyAction="http://tempuri.org/IService1/IsRegisterResponse")]
+        System.Threading.Tasks.Task<bool> IsRegisterAsync(string name, string email, string regKey, string app, string serialNumber, string culture);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService1/GetStringList", ReplyAction="http://tempuri.org/IService1/GetStringListResponse")]
+        string[] GetStringList(string sql);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService1/GetStringList", ReplyAction="http://tempuri.org/IService1/GetStringListResponse")]
+        System.Threading.Tasks.Task<string[]> GetStringListAsync(string sql);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService1/GetKeysList", ReplyAction="http://tempuri.org/IService1/GetKeysListResponse")]
+        WinAddress5.ServiceReference1.KeyInfo[] GetKeysList(string sql);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService1/GetKeysList", ReplyAction="http://tempuri.org/IService1/GetKeysListResponse")]
+        System.Threading.Tasks.Task<WinAddress5.ServiceReference1.KeyInfo[]> GetKeysListAsync(string sql);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService1/Execute", ReplyAction="http://tempuri.org/IService1/ExecuteResponse")]
+        void Execute(string sql);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService1/Execute", ReplyAction="http://tempuri.org/IService1/ExecuteResponse")]
+        System.Threading.Tasks.Task ExecuteAsync(string sql);
+    }
+    
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     public class Service1Client : System.ServiceModel.ClientBase<WinAddress5.ServiceReference1.IService1>, WinAddress5.ServiceReference1.IService1 {
         
