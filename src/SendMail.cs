@@ -50,8 +50,7 @@ namespace WinAddress5
                 mail.IsBodyHtml = false;
                 mail.Body = Message;
 
-                // The port is fixed at 587 here; the Port field is not read.
-                System.Net.Mail.SmtpClient smtp = new System.Net.Mail.SmtpClient(this.Host, 587)
+                System.Net.Mail.SmtpClient smtp = new System.Net.Mail.SmtpClient(this.Host, this.Port)
                     {
                         EnableSsl = Ssl,
                         Credentials = new NetworkCredential(this.MailFrom, this.MailFromPass)

@@ -258,7 +258,7 @@ namespace WinAddress5
             dt.DefaultView.Sort = "name ASC";
             List<string> members = new List<string>();
 
-            foreach (DataRow name in dt.Rows)
+            foreach (DataRowView name in dt.DefaultView)
             {
                 members.Add(name["name"].ToString());
             }
@@ -435,7 +435,7 @@ namespace WinAddress5
                         File.Delete(App.dataPath + "Images/" + dataRow1["picture"].ToString());
                     }
 
-                    // If imageName is now "", no update is sent for the picture column.
+                    // If imageName is now "", the picture column is cleared.
                     per.Picture = "";
 
                     if (imageName != "")
@@ -445,8 +445,8 @@ namespace WinAddress5
                         string pctName = PictureName();
                         AddImage(pctName);
                         per.Picture = pctName;
-                        per.Update("picture", Quote(per.Picture), id);
                     }
+                    per.Update("picture", Quote(per.Picture), id);
                 }
 
                 this.DialogResult = true;

@@ -61,11 +61,9 @@ namespace WinAddress5
             var acb = (AutoCompleteBox)FindName("acb" + alan);
             var db = new Database();
             var dt = db.GetDataTable("tb" + alan);
-            // Sorting the DefaultView does not reorder dt.Rows, so the list is built in the
-            // table's stored order.
             dt.DefaultView.Sort = "name ASC";
             var lst = new List<string>();
-            foreach (DataRow drow in dt.Rows)
+            foreach (DataRowView drow in dt.DefaultView)
             {
                 lst.Add(drow["name"].ToString());
             }

@@ -214,6 +214,7 @@ namespace WinAddress5.Class
             row["address"] = dr["address"].ToString();
             row["city"] = cdt.AsEnumerable().Where(el => el["id"].ToString() == dr["city"].ToString()).Select(el => el["name"].ToString()).SingleOrDefault();
             row["country"] = cndt.AsEnumerable().Where(el => el["id"].ToString() == dr["country"].ToString()).Select(el => el["name"].ToString()).SingleOrDefault();
+            row["email"] = dr["email"].ToString();
             return row;
         }
         public static DataTable PersonalList()

@@ -93,6 +93,8 @@ namespace WinAddress5.Post
                     Next(); break;
                 case "btnSubmit":
                     Submit(); break;
+                case "btnClose":
+                    Close(); break;
             }
         } 
 

@@ -138,6 +138,8 @@ namespace WinAddress5.Post
                     Preview(); break;
                 case "btnPrint":
                     Print(); break;
+                case "btnClose":
+                    Close(); break;
             }
         }
 

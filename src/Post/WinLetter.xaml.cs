@@ -118,6 +118,7 @@ namespace WinAddress5.Post
                 case "btnNext": Next(); break;
                 case "btnPreview": Preview(); break;
                 case "btnPrint": Print(); break;
+                case "btnClose": Close(); break;
             }
         }
 
