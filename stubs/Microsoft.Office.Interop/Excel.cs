@@ -92,11 +92,6 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>The cell at rowIndex, columnIndex, counted from this range's first cell.</summary>
         public object this[object rowIndex, object columnIndex]
         {
-            get
-            {
-                sheet.values.TryGetValue(Cell(rowIndex, columnIndex), out object value);
-                return value;
-            }
             set { sheet.values[Cell(rowIndex, columnIndex)] = value; }
         }
 
