@@ -391,7 +391,7 @@ namespace WinAddress5
                 // disappears.
                 Personal personal = new Personal();
                 personal.Delete(App.personal_id);
-                pageCenter.AlanlariTemizle();
+                ((PageCenter)FrameCenter.Content).AlanlariTemizle();
                 pageLeft.LetterList();
                 FrameLeft.Navigate(pageLeft);
                 FrameCenter.Navigate(pageCenter);

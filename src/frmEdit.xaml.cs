@@ -364,7 +364,7 @@ namespace WinAddress5
 
                 if (dataRow1["birth_date"].ToString() != dpDateOfBirth.SelectedDate.ToString())
                 {
-                    per.BirthDate = dpDateOfBirth.SelectedDate.ToString();
+                    per.BirthDate = dpDateOfBirth.SelectedDate.GetValueOrDefault().ToString();
                     per.Update("birth_date", Quote(per.BirthDate), id);
                 }
 

@@ -111,7 +111,7 @@ namespace WinAddress5.Post
         }
 
         /// <summary>
-        /// Loads an image from Data/Images; on any failure the bundled empty header image is shown
+        /// Loads an image from dataPath/Images; on any failure the bundled empty header image is shown
         /// instead.
         /// </summary>
         void ResimAc(string pct)
@@ -119,7 +119,7 @@ namespace WinAddress5.Post
             BitmapImage bi = new BitmapImage();
             try
             {
-                using (System.IO.FileStream fileStream = new System.IO.FileStream(@"Data/Images/" + pct, System.IO.FileMode.Open))
+                using (System.IO.FileStream fileStream = new System.IO.FileStream(App.dataPath + "Images/" + pct, System.IO.FileMode.Open))
                 {
                     bi.BeginInit();
                     // Decoding at 200 pixels wide keeps the thumbnail small.

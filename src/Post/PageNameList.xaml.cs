@@ -78,6 +78,8 @@ public partial class PageNameList
     private void cbGroup_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
         ComboBoxItem selectItem = cbGroup.SelectedItem as ComboBoxItem;
+        if (selectItem == null)
+            return;
         if (selectItem.Tag.ToString() == "0")
         {
             List1Listele();

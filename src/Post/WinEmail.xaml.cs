@@ -30,7 +30,7 @@ namespace WinAddress5.Post
 
         private void Captions()
         {
-            this.Title = Languages.Resource.letter;
+            this.Title = Languages.Resource.email;
             btnBack.Content = Languages.Resource.back;
             btnNext.Content = Languages.Resource.next;
             btnSubmit.Content = Languages.Resource.send;

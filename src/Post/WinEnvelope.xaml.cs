@@ -123,6 +123,7 @@ public partial class WinEnvelope
         PrintPreviewDialog dialog = new PrintPreviewDialog();
         try
         {
+            page1.SaveSetting();
             GetSetting();
             PageSet();
             dialog.Document = printDocument1;
@@ -139,11 +140,11 @@ public partial class WinEnvelope
         System.Windows.Forms.PrintDialog dialog = new System.Windows.Forms.PrintDialog();
         try
         {
+            page1.SaveSetting();
             GetSetting();
             PageSet();
             dialog.Document = printDocument1;
             printDocument1.Print();
-            page1.SaveSetting();
             Settings.Default.Save();
         }
         catch
@@ -165,7 +166,7 @@ public partial class WinEnvelope
             //baslik 
             if (header_visible == true)
             {
-                System.Drawing.Image img = System.Drawing.Image.FromFile("Images/header.png");
+                System.Drawing.Image img = System.Drawing.Image.FromFile(App.dataPath + "Images/header.png");
                 e.Graphics.DrawImage(img, header_left, header_top);
             }
         }

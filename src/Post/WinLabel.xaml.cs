@@ -237,13 +237,13 @@ namespace WinAddress5.Post
                 // Printing starts at the chosen first free label on the first sheet.
                 etiketSayisi = App.usedLabel;
                 /// Ayarları al
+                page1.SaveSetting();
                 GetSetting();
                 PageSet();
                 ppd.Document = this.printDocument1;
                 printDocument1.Print();
 
                 // The label settings are saved only after Print returns without an exception.
-                page1.SaveSetting();
                 Properties.Settings.Default.Save();
             }
             catch
@@ -261,6 +261,7 @@ namespace WinAddress5.Post
             {
                 etiketSayisi = App.usedLabel;
                 /// Ayarları al
+                page1.SaveSetting();
                 GetSetting();
                 PageSet();
                 /// Önizleme aç

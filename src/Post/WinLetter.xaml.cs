@@ -135,8 +135,8 @@ namespace WinAddress5.Post
             letter_height = (int)(Properties.Settings.Default.letter_height * 3.78);
             letter_text_left = (int)(Properties.Settings.Default.letter_text_left * 3.78);
             letter_text_top = (int)(Properties.Settings.Default.letter_text_top * 3.78);
-            font = Properties.Settings.Default.env_adr_font;
-            color = Properties.Settings.Default.env_adr_fontcolor;
+            font = Properties.Settings.Default.letter_font;
+            color = Properties.Settings.Default.letter_fontcolor;
         }
         void PageSet()
         {
@@ -155,6 +155,7 @@ namespace WinAddress5.Post
             try
             {
                 // Settings must be read before PageSet, which builds the paper size from them.
+                page1.SaveSetting();
                 GetSetting();
                 PageSet();
                 printPrvwDialog.Document = printDocument1;
@@ -171,13 +172,13 @@ namespace WinAddress5.Post
 
             try
             {
+                page1.SaveSetting();
                 GetSetting();
                 PageSet();
                 printDlg.Document = printDocument1;
                 printDocument1.Print();
 
                 // Settings are saved only after a print succeeds, not after a preview.
-                page1.SaveSetting();
                 Properties.Settings.Default.Save();
             }
             catch
