@@ -64,7 +64,7 @@ namespace WinAddress5
         {
             // Hands the URL to the shell so the default browser opens it; marking it handled stops
             // WPF from trying to navigate inside the window.
-            Process.Start( new ProcessStartInfo(e.Uri.AbsoluteUri));
+            Process.Start( new ProcessStartInfo(e.Uri.AbsoluteUri) { UseShellExecute = true });
             e.Handled = true;
         }
 

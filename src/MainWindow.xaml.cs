@@ -170,12 +170,11 @@ namespace WinAddress5
             if (f_search.DialogResult == true)
             {
                 string name = "";
-                // If nothing is selected, name stays "" and the Substring(0, 1) below throws
-                // ArgumentOutOfRangeException.
+                // A contact saved with an empty name gives "", which lists every contact.
                 if (f_search.lstName.SelectedItem is ListBoxItem select)
                     name = select.Content.ToString();
 
-                pageLeft.NameList(name.Substring(0, 1));
+                pageLeft.NameList(name.Substring(0, Math.Min(1, name.Length)));
 
                 for (int i = 0; i < pageLeft.lstName.Items.Count; i++)
                 {

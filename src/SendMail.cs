@@ -58,8 +58,9 @@ namespace WinAddress5
                 smtp.SendCompleted += new System.Net.Mail.SendCompletedEventHandler(smtp_SendCompleted);
 
                 // SendAsync returns at once, so the catch only sees errors raised while building
-                // the message or starting the send; later failures arrive in smtp_SendCompleted.
-                smtp.SendAsync(mail, null);
+                // the message or starting the send; later failures arrive in smtp_SendCompleted,
+                // which then disposes the client and the message.
+                smtp.SendAsync(mail, mail);
             }
             catch (System.Exception ex)
             {
@@ -73,6 +74,8 @@ namespace WinAddress5
         /// </summary>
         private void smtp_SendCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            ((System.Net.Mail.SmtpClient)sender).Dispose();
+            ((System.Net.Mail.MailMessage)e.UserState).Dispose();
             if (e.Error != null)
             {
                 System.Windows.MessageBox.Show(e.Error.Message);

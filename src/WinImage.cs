@@ -42,15 +42,24 @@ namespace WinAddress5
                 var bitmap = new BitmapImage();
                 // OnLoad decodes the whole file before the stream is closed, so the picture stays
                 // shown after the using block ends and the file is not kept locked.
-                using (FileStream stream = new FileStream(openFileDlg.FileName, FileMode.Open))
+                // A picture that cannot be read or decoded is reported, and nothing changes.
+                try
                 {
-                    bitmap.BeginInit();
-                    // The picked picture is decoded 100 pixels wide, and AddImage later saves this
-                    // reduced bitmap, not the original file.
-                    bitmap.DecodePixelWidth = 100;
-                    bitmap.CacheOption = BitmapCacheOption.OnLoad;
-                    bitmap.StreamSource = stream;
-                    bitmap.EndInit();
+                    using (FileStream stream = new FileStream(openFileDlg.FileName, FileMode.Open, FileAccess.Read))
+                    {
+                        bitmap.BeginInit();
+                        // The picked picture is decoded 100 pixels wide, and AddImage later saves this
+                        // reduced bitmap, not the original file.
+                        bitmap.DecodePixelWidth = 100;
+                        bitmap.CacheOption = BitmapCacheOption.OnLoad;
+                        bitmap.StreamSource = stream;
+                        bitmap.EndInit();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, Languages.Resource.app_name);
+                    return;
                 }
                 imgPicture.Source = bitmap;
                 imageName = openFileDlg.FileName;

@@ -140,13 +140,14 @@ namespace WinAddress5
         {
             // The timer starts as soon as it is built with a callback and keeps running through
             // the dispatcher. Every 500 ms at idle priority, it re-enables or disables Edit and
-            // Delete based on the grid selection.
+            // Delete based on the grid selection, until the window closes.
             DispatcherTimer tus = new DispatcherTimer(TimeSpan.FromMilliseconds(500), DispatcherPriority.ApplicationIdle, delegate(object s, EventArgs e)
             {
 
                 DegisimKontrol();
 
             }, Application.Current.Dispatcher);
+            Closed += (s, e) => tus.Stop();
         }
 
         private void DegisimKontrol()
@@ -388,12 +389,12 @@ namespace WinAddress5
 
                 if (File.Exists(App.dataPath + App.ProgramData))
                 {
-                    string count = Directory.GetFiles(App.dataPath).Count().ToString();
+                    int count = Directory.GetFiles(App.dataPath).Count();
 
                     // The current database is kept under a numbered name before it is replaced.
-                    // The number is the file count in the data folder, so 3 files give
-                    // dataName[3].accdb. File.Copy without overwrite throws if that name already
-                    // exists.
+                    // The number starts at the file count in the data folder, so 3 files give
+                    // dataName[3].accdb, and goes up past any name that already exists.
+                    while (File.Exists(App.dataPath + App.dataName + "[" + count + "]" + ".accdb")) count++;
                     File.Copy(App.dataPath + App.ProgramData, App.dataPath + App.dataName + "[" + count + "]" + ".accdb");
                     // The live file is deleted only after its copy exists, so the old data
                     // survives until the restored file takes its place.
@@ -433,6 +434,9 @@ namespace WinAddress5
             catch (Exception ex)
             {
                 msg = Resource.msg_repair_fail + "\n" + ex;
+                // A temporary file left by the failure would make every later compaction fail. It
+                // is kept only while it holds the sole copy of the database.
+                if (File.Exists(sourceDBName)) File.Delete(destinationDBName);
             }finally
             {
                 // The finally block always shows a message: the success text, or the failure text

@@ -140,13 +140,15 @@ namespace WinAddress5
 
         /// <summary>
         /// This constructor starts the timer at once. Every 500 ms at idle priority it re-evaluates
-        /// whether OK should be enabled, so no per-control change events are needed.
+        /// whether OK should be enabled, so no per-control change events are needed. It stops
+        /// when the window closes.
         /// </summary>
         private void TusKontrol()
         {
             DispatcherTimer dt = new DispatcherTimer(TimeSpan.FromMilliseconds(500), DispatcherPriority.ApplicationIdle,
                 new EventHandler((s, e) => { DegisimKontrol(); }),
                 System.Windows.Application.Current.Dispatcher);
+            Closed += (s, e) => dt.Stop();
         }
 
         /// <summary>
@@ -279,14 +281,23 @@ namespace WinAddress5
             if (dialog.ShowDialog() == true)
             {
                 var bi = new System.Windows.Media.Imaging.BitmapImage();
-                using (var fs1 = new FileStream(dialog.FileName,
-                        FileMode.Open))
+                // A picture that cannot be read or decoded is reported, and nothing changes.
+                try
                 {
-                    bi.BeginInit();
-                    bi.DecodePixelWidth = 200;
-                    bi.CacheOption = BitmapCacheOption.OnLoad;
-                    bi.StreamSource = fs1;
-                    bi.EndInit();
+                    using (var fs1 = new FileStream(dialog.FileName,
+                            FileMode.Open, FileAccess.Read))
+                    {
+                        bi.BeginInit();
+                        bi.DecodePixelWidth = 200;
+                        bi.CacheOption = BitmapCacheOption.OnLoad;
+                        bi.StreamSource = fs1;
+                        bi.EndInit();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, Resource.app_name);
+                    return;
                 }
                 imgPicture.Source = bi;
 

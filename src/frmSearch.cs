@@ -93,11 +93,12 @@ namespace WinAddress5
         {
             // This constructor overload starts the timer at once. Every 500 ms, when the app is
             // idle, it updates the enabled state of the Open and Search buttons, so those buttons
-            // never react instantly to edits.
+            // never react instantly to edits. It stops when the dialog closes.
             DispatcherTimer timer = new DispatcherTimer(TimeSpan.FromMilliseconds(500), DispatcherPriority.ApplicationIdle, (s, e) =>
             {
                 DegisimKontrol();
             }, Application.Current.Dispatcher);
+            Closed += (s, e) => timer.Stop();
         }
 
         private void DegisimKontrol()
@@ -175,6 +176,12 @@ namespace WinAddress5
             // An empty value returns before lstName is cleared, so the previous results stay
             // listed.
             if (search_txt == "") return;
+            // The age comparisons need a whole number.
+            if ((search_op == "<" || search_op == ">") && !int.TryParse(search_txt, out _))
+            {
+                MessageBox.Show("You must enter a numeric value", Resource.app_name);
+                return;
+            }
             switch (search_op)
             {
                 case "=":

@@ -95,16 +95,25 @@ namespace WinAddress5
                 // The stream is closed when this block ends, so the image must be fully decoded
                 // before then. OnLoad caching does that; without it the picture would read from a
                 // closed stream.
-                using (var fs = new FileStream(open.FileName, FileMode.Open))
+                // A picture that cannot be read or decoded is reported, and nothing changes.
+                try
                 {
-                    bi3.BeginInit();
-                    // Only the width is set, so the height scales to keep the aspect ratio. A
-                    // 1600x1200 photo decodes to 200x150, and that smaller bitmap is what gets
-                    // saved as PNG.
-                    bi3.DecodePixelWidth = 200;
-                    bi3.CacheOption = BitmapCacheOption.OnLoad;
-                    bi3.StreamSource = fs;
-                    bi3.EndInit();
+                    using (var fs = new FileStream(open.FileName, FileMode.Open, FileAccess.Read))
+                    {
+                        bi3.BeginInit();
+                        // Only the width is set, so the height scales to keep the aspect ratio. A
+                        // 1600x1200 photo decodes to 200x150, and that smaller bitmap is what gets
+                        // saved as PNG.
+                        bi3.DecodePixelWidth = 200;
+                        bi3.CacheOption = BitmapCacheOption.OnLoad;
+                        bi3.StreamSource = fs;
+                        bi3.EndInit();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, Resource.app_name);
+                    return;
                 }
                 imgPicture.Source = bi3;
                 // Only the source path is kept here. The saved file is re-encoded from the

@@ -262,7 +262,7 @@ namespace WinAddress5.Class
                 row["email"] = dr["email"].ToString();
                 row["picture"] = dr["picture"].ToString();
                 row["notes"] = dr["notes"].ToString();
-                row["age"] = Yas(Convert.ToDateTime(dr["birth_date"]).Year);
+                row["age"] = Yas(Convert.ToDateTime(dr["birth_date"]));
                 dt.Rows.Add(row);
             }
             DataView dv = dt.DefaultView;
@@ -288,10 +288,12 @@ namespace WinAddress5.Class
             }
             return sonuc;
         }
-        private static string Yas(int tarih0)
+        private static string Yas(DateTime tarih0)
         {
             int result = 0;
-            result = DateTime.Now.Year - tarih0;
+            result = DateTime.Now.Year - tarih0.Year;
+            // One year less until this year's birthday has come.
+            if (DateTime.Today < tarih0.Date.AddYears(result)) result--;
             if (result > 100)
             {
                 result = 0;
