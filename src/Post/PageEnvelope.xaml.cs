@@ -145,7 +145,7 @@ namespace WinAddress5.Post
         public static bool IsNumeric(string s)
         {
             int output;
-            return int.TryParse(s, out output);
+            return int.TryParse(s, System.Globalization.NumberStyles.None, null, out output);
         }
 
         #region Header Collapsed
@@ -226,10 +226,10 @@ namespace WinAddress5.Post
 
                     if (brdEnvelope.Width < valueW)
                     {
-                        // When widened, the text box shows the new width, but env_width keeps the
-                        // typed value.
+                        // When widened, the text box and env_width take the new width.
                         txtWidth.Text = valueW.ToString();
                         brdEnvelope.Width = valueW;
+                        env_width = valueW;
                     }
 
                     break;
@@ -248,6 +248,7 @@ namespace WinAddress5.Post
                     {
                         txtHeight.Text = valueH.ToString();
                         brdEnvelope.Height = valueH;
+                        env_height = valueH;
                     }
 
                     break;

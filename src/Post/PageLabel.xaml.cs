@@ -56,8 +56,8 @@ namespace WinAddress5.Post
         /// </summary>
         private void EtiketDose()
         {
-            // Any exception while rebuilding the preview is swallowed, so a bad value leaves the
-            // sheet partly drawn with no message.
+            // An exception while rebuilding the preview, such as a negative sheet size, is shown,
+            // and the sheet stays partly drawn.
             try
             {
 
@@ -97,8 +97,9 @@ namespace WinAddress5.Post
             }
 
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Resource.app_name);
             }
 
         }
@@ -204,8 +205,9 @@ namespace WinAddress5.Post
         /// </summary>
         private void BoyutDuzenle()
         {
-            // int.Parse throws if a box is empty or non-numeric. txt_LostFocus only checks that
-            // the box that lost focus is non-empty, not txtTop or txtLeft.
+            // An empty or non-numeric top or left box takes back the value it last applied.
+            if (!IsNumeric(txtTop.Text)) txtTop.Text = lbl_adr_top.ToString();
+            if (!IsNumeric(txtLeft.Text)) txtLeft.Text = lbl_adr_left.ToString();
             if (int.Parse(txtTop.Text)< 0)
             {
                 txtTop.Text = "0";
@@ -227,6 +229,13 @@ namespace WinAddress5.Post
             {
                 txtLeft.Text = (lbl_width - 32).ToString();
             }
+
+            // The clamped values are applied to the address too, so the box, the field and the
+            // picture agree.
+            lbl_adr_top = int.Parse(txtTop.Text);
+            lbl_adr_left = int.Parse(txtLeft.Text);
+            Canvas.SetTop(imgAdr, lbl_adr_top);
+            Canvas.SetLeft(imgAdr, lbl_adr_left);
         }
 
         #endregion
@@ -262,7 +271,7 @@ namespace WinAddress5.Post
         public static bool IsNumeric(string s)
         {
             int val;
-            return Int32.TryParse(s, out val);
+            return Int32.TryParse(s, System.Globalization.NumberStyles.None, null, out val);
         }
 
         public static bool IsDouble(string s)
@@ -350,8 +359,8 @@ namespace WinAddress5.Post
         {
             TextBox txt = (TextBox)sender;
             // After a non-numeric entry, only the characters that parse as single digits are kept.
-            // For example, "1a2" becomes "12", and a '-' sign is dropped even though negative
-            // values parse.
+            // For example, "1a2" becomes "12", and a '-' sign is dropped, so no size or count goes
+            // negative.
             if (txt.Text != "" && !IsNumeric(txt.Text))
             {
                 System.Windows.Forms.MessageBox.Show("You must enter a numeric value");
@@ -416,9 +425,8 @@ namespace WinAddress5.Post
                 txt.SelectionLength = 0;
             }
 
-            // IndexOf returns -1 when there is no '.', which is also not 0, so the replace runs on
-            // almost every keystroke. A leading '.' is never replaced.
-            if (txt.Text.IndexOf(".") != 0)
+            // A typed '.' is replaced by the culture's decimal separator.
+            if (txt.Text.IndexOf(".") != -1)
             {
                 txt.Text = txt.Text.Replace(".", ayrac);
                 txt.SelectionStart = txt.Text.Length;

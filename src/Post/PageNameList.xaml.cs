@@ -60,6 +60,8 @@ public partial class PageNameList
             var a = data.AsEnumerable().Where(row => row["email"].ToString() != "");
             if (a.AsDataView().Count != 0)
                 data = a.CopyToDataTable();
+            else
+                data = data.Clone();
         }
 
         ListBoxItem row;
@@ -94,6 +96,8 @@ public partial class PageNameList
             var a = data.AsEnumerable().Where(row => row["email"].ToString() != "");
             if (a.AsDataView().Count != 0)
                 data = a.CopyToDataTable();
+            else
+                data = data.Clone();
         }
 
         ListBoxItem row;

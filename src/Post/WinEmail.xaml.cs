@@ -40,10 +40,12 @@ namespace WinAddress5.Post
         private void TusKontrol()
         {
             // The buttons are polled every 500 ms at idle priority rather than updated from page
-            // events, so their state can lag the list by up to half a second.
-            new DispatcherTimer(TimeSpan.FromMilliseconds(500), DispatcherPriority.ApplicationIdle, (s, e) => {
+            // events, so their state can lag the list by up to half a second. Polling stops when
+            // the window closes.
+            var timer = new DispatcherTimer(TimeSpan.FromMilliseconds(500), DispatcherPriority.ApplicationIdle, (s, e) => {
                 DegisimKontrol();
             }, Application.Current.Dispatcher);
+            Closed += (s, e) => timer.Stop();
         }
 
         private void DegisimKontrol()

@@ -37,6 +37,8 @@ public partial class WinEnvelope
         Captions();
         TusKontrol();
         printDocument1.PrintPage += printDocument1_PrintPage;
+        // Every job starts from the first contact, even after one that failed partway.
+        printDocument1.BeginPrint += (s, e) => nsay = 0;
     }
 
     private void Captions()
@@ -53,6 +55,7 @@ public partial class WinEnvelope
         DispatcherTimer timer = new DispatcherTimer(
             TimeSpan.FromMilliseconds(500), DispatcherPriority.ApplicationIdle,
             (s, e) => { DegisimKontrol(); }, System.Windows.Application.Current.Dispatcher);
+        Closed += (s, e) => timer.Stop();
     }
 
     private void DegisimKontrol()
@@ -65,13 +68,15 @@ public partial class WinEnvelope
 
     private void GetSetting()
     {
-        envelope_width = (int)(Settings.Default.env_width * 3.78);
-        envelope_height = (int)(Settings.Default.env_height * 3.78);
-        header_left = (int)(Settings.Default.env_hdr_left * 3.78);
-        header_top = (int)(Settings.Default.env_hdr_top * 3.78);
+        // 3.937 turns millimetres into hundredths of an inch (100 / 25.4), the unit of the printer
+        // graphics and of the paper size.
+        envelope_width = (int)(Settings.Default.env_width * 3.937);
+        envelope_height = (int)(Settings.Default.env_height * 3.937);
+        header_left = (int)(Settings.Default.env_hdr_left * 3.937);
+        header_top = (int)(Settings.Default.env_hdr_top * 3.937);
         header_visible = Settings.Default.env_hdr_visible;
-        address_left = (int)(Settings.Default.env_adr_left * 3.78);
-        address_top = (int)(Settings.Default.env_adr_top * 3.78);
+        address_left = (int)(Settings.Default.env_adr_left * 3.937);
+        address_top = (int)(Settings.Default.env_adr_top * 3.937);
         font = Settings.Default.env_adr_font;
         color = Settings.Default.env_adr_fontcolor;
     }
@@ -120,7 +125,7 @@ public partial class WinEnvelope
 
     private void Preview()
     {
-        PrintPreviewDialog dialog = new PrintPreviewDialog();
+        using PrintPreviewDialog dialog = new PrintPreviewDialog();
         try
         {
             page1.SaveSetting();
@@ -129,32 +134,35 @@ public partial class WinEnvelope
             dialog.Document = printDocument1;
             dialog.ShowDialog();
         }
-        catch
+        catch (Exception ex)
         {
-            System.Windows.MessageBox.Show(Languages.Resource.printernotfound, Languages.Resource.error);
+            System.Windows.MessageBox.Show(Languages.Resource.printernotfound + "\n" + ex.Message, Languages.Resource.error);
         }
 
     }
     private void Print()
     {
-        System.Windows.Forms.PrintDialog dialog = new System.Windows.Forms.PrintDialog();
+        using System.Windows.Forms.PrintDialog dialog = new System.Windows.Forms.PrintDialog();
+        // The newer dialog style is the one that also shows in a 64-bit process.
+        dialog.UseEXDialog = true;
         try
         {
             page1.SaveSetting();
             GetSetting();
             PageSet();
             dialog.Document = printDocument1;
+            if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK) return;
             printDocument1.Print();
             Settings.Default.Save();
         }
-        catch
+        catch (Exception ex)
         {
-            System.Windows.MessageBox.Show(Languages.Resource.printernotfound, Languages.Resource.error);
+            System.Windows.MessageBox.Show(Languages.Resource.printernotfound + "\n" + ex.Message, Languages.Resource.error);
         }
     }
     private void PageSet()
     {
-        PageSetupDialog dialog = new PageSetupDialog();
+        using PageSetupDialog dialog = new PageSetupDialog();
         dialog.Document = printDocument1;
         System.Drawing.Printing.PaperSize size = new System.Drawing.Printing.PaperSize("Envelope", envelope_width, envelope_height);
         dialog.PageSettings.PaperSize = size;
@@ -166,7 +174,7 @@ public partial class WinEnvelope
             //baslik 
             if (header_visible == true)
             {
-                System.Drawing.Image img = System.Drawing.Image.FromFile(App.dataPath + "Images/header.png");
+                using System.Drawing.Image img = System.Drawing.Image.FromFile(App.dataPath + "Images/header.png");
                 e.Graphics.DrawImage(img, header_left, header_top);
             }
         }
@@ -181,18 +189,19 @@ public partial class WinEnvelope
 
         int width1 = TextRenderer.MeasureText(adr1, this.font).Width;
 
-        StringFormat sf = new StringFormat();
+        using StringFormat sf = new StringFormat();
+        using SolidBrush brush = new SolidBrush(color);
         sf.LineAlignment = StringAlignment.Near;
         sf.Alignment = StringAlignment.Near;
 
         RectangleF rectf = new RectangleF(address_left, address_top, 200, 100);
 
-        e.Graphics.DrawString(adr1, font, new SolidBrush(color), rectf, sf);
+        e.Graphics.DrawString(adr1, font, brush, rectf, sf);
 
         RectangleF rectf2 = new RectangleF(address_left + width1, address_top, 200, 200);
 
-        e.Graphics.DrawString(adr2, font, new SolidBrush(color), rectf2, sf);
-        e.Graphics.DrawString(adr2, font, new SolidBrush(color), rectf2, sf);
+        e.Graphics.DrawString(adr2, font, brush, rectf2, sf);
+        e.Graphics.DrawString(adr2, font, brush, rectf2, sf);
 
         if (nsay == (page0.List2.Items.Count - 1))
         {

@@ -48,13 +48,16 @@ namespace WinAddress5.Post
             Captions();
             TusKontrol();
             printDocument1.PrintPage += new PrintPageEventHandler(printDocument1_PrintPage);
+            // Every job starts from the first contact, even after one that failed partway.
+            printDocument1.BeginPrint += (s, e) => lstIndex = 0;
         }
 
         private void TusKontrol()
         {
-            new DispatcherTimer(TimeSpan.FromMilliseconds(500), DispatcherPriority.ApplicationIdle, (s, e) => {
+            var timer = new DispatcherTimer(TimeSpan.FromMilliseconds(500), DispatcherPriority.ApplicationIdle, (s, e) => {
                 DegisimKontrol();
             }, Application.Current.Dispatcher);
+            Closed += (s, e) => timer.Stop();
         }
 
         private void DegisimKontrol()
@@ -109,16 +112,16 @@ namespace WinAddress5.Post
 
         private void GetSetting()
         {
-            // 3.78 turns millimetres into pixels at 96 dpi (96 / 25.4); a 70 mm label becomes 264
-            // units.
-            lbl_width = (int)(Properties.Settings.Default.lbl_width * 3.78);
-            lbl_height = (int)(Properties.Settings.Default.lbl_height * 3.78);
-            adr_left = (int)(Properties.Settings.Default.lbl_adr_left * 3.78);
-            adr_top = (int)(Properties.Settings.Default.lbl_adr_top * 3.78);
-            lbl_dis_horizontal = Properties.Settings.Default.lbl_dis_horizontal * 3.78;
-            lbl_dis_vertical = Properties.Settings.Default.lbl_dis_vertical * 3.78;
-            lbl_intent_x = Properties.Settings.Default.lbl_intent_x * 3.78;
-            lbl_intent_y = Properties.Settings.Default.lbl_intent_y * 3.78;
+            // 3.937 turns millimetres into hundredths of an inch (100 / 25.4), the unit of the
+            // printer graphics and of the paper size; a 70 mm label becomes 275 units.
+            lbl_width = (int)(Properties.Settings.Default.lbl_width * 3.937);
+            lbl_height = (int)(Properties.Settings.Default.lbl_height * 3.937);
+            adr_left = (int)(Properties.Settings.Default.lbl_adr_left * 3.937);
+            adr_top = (int)(Properties.Settings.Default.lbl_adr_top * 3.937);
+            lbl_dis_horizontal = Properties.Settings.Default.lbl_dis_horizontal * 3.937;
+            lbl_dis_vertical = Properties.Settings.Default.lbl_dis_vertical * 3.937;
+            lbl_intent_x = Properties.Settings.Default.lbl_intent_x * 3.937;
+            lbl_intent_y = Properties.Settings.Default.lbl_intent_y * 3.937;
             col = Properties.Settings.Default.lbl_col;
             row = Properties.Settings.Default.lbl_row;
             lbl_font = Properties.Settings.Default.lbl_adr_font;
@@ -148,8 +151,8 @@ namespace WinAddress5.Post
             // Transparan en üstte sadece önizleme için
             if (preview == true)
             {
-                SolidBrush transBrush = new SolidBrush(System.Drawing.Color.FromArgb(80, System.Drawing.Color.Yellow));
-                SolidBrush fontBrush = new SolidBrush(System.Drawing.Color.Yellow);
+                using SolidBrush transBrush = new SolidBrush(System.Drawing.Color.FromArgb(80, System.Drawing.Color.Yellow));
+                using SolidBrush fontBrush = new SolidBrush(System.Drawing.Color.Yellow);
                 e.Graphics.FillRectangle(transBrush, 0, 0, page_width, page_height);
             }
 
@@ -166,7 +169,8 @@ namespace WinAddress5.Post
                 // same top line.
                 int adsLenn = System.Windows.Forms.TextRenderer.MeasureText(strAddress, lbl_font).Width;
 
-                StringFormat drawFormat = new StringFormat();
+                using StringFormat drawFormat = new StringFormat();
+                using SolidBrush colorBrush = new SolidBrush(lbl_color);
                 drawFormat.LineAlignment = StringAlignment.Near;
                 drawFormat.Alignment = StringAlignment.Near;
 
@@ -178,7 +182,7 @@ namespace WinAddress5.Post
                 {
                     int left0 = (int)(lbl_dis_horizontal + (lbl_width + lbl_intent_x) * modulo);
                     int top0 = (int)(lbl_dis_vertical + (lbl_height + lbl_intent_y) * moduloX);
-                    SolidBrush WhiteBrush = new SolidBrush(System.Drawing.Color.White);
+                    using SolidBrush WhiteBrush = new SolidBrush(System.Drawing.Color.White);
 
                     e.Graphics.FillRectangle(WhiteBrush, left0, top0, lbl_width, lbl_height);
                 }
@@ -194,11 +198,11 @@ namespace WinAddress5.Post
 
 
                 RectangleF topRect = new RectangleF(left1, top1, 200, 200);
-                e.Graphics.DrawString(strAddress, lbl_font, new SolidBrush(lbl_color), topRect, drawFormat);
+                e.Graphics.DrawString(strAddress, lbl_font, colorBrush, topRect, drawFormat);
 
                 RectangleF topRect0 = new RectangleF(left2, top1, width1, height0);
-                e.Graphics.DrawString(strAdres, lbl_font, new SolidBrush(lbl_color), topRect0, drawFormat);
-                e.Graphics.DrawString(strAdres, lbl_font, new SolidBrush(lbl_color), topRect0, drawFormat);
+                e.Graphics.DrawString(strAdres, lbl_font, colorBrush, topRect0, drawFormat);
+                e.Graphics.DrawString(strAdres, lbl_font, colorBrush, topRect0, drawFormat);
 
                 etiketSayisi++;
                 lstIndex++;
@@ -231,7 +235,7 @@ namespace WinAddress5.Post
         private void Print()
         {
             preview = false;
-            System.Windows.Forms.PrintPreviewDialog ppd = new System.Windows.Forms.PrintPreviewDialog();
+            using System.Windows.Forms.PrintPreviewDialog ppd = new System.Windows.Forms.PrintPreviewDialog();
             try
             {
                 // Printing starts at the chosen first free label on the first sheet.
@@ -246,9 +250,9 @@ namespace WinAddress5.Post
                 // The label settings are saved only after Print returns without an exception.
                 Properties.Settings.Default.Save();
             }
-            catch
+            catch (Exception ex)
             {
-                MessageBox.Show(Languages.Resource.printernotfound, Languages.Resource.error);
+                MessageBox.Show(Languages.Resource.printernotfound + "\n" + ex.Message, Languages.Resource.error);
             }
         }
                 
@@ -256,7 +260,7 @@ namespace WinAddress5.Post
         {
             preview = true;
 
-            System.Windows.Forms.PrintPreviewDialog ppd = new System.Windows.Forms.PrintPreviewDialog();
+            using System.Windows.Forms.PrintPreviewDialog ppd = new System.Windows.Forms.PrintPreviewDialog();
             try
             {
                 etiketSayisi = App.usedLabel;
@@ -268,9 +272,9 @@ namespace WinAddress5.Post
                 ppd.Document = this.printDocument1;
                 ppd.ShowDialog();
             }
-            catch
+            catch (Exception ex)
             {
-                MessageBox.Show(Languages.Resource.printernotfound, Languages.Resource.error);
+                MessageBox.Show(Languages.Resource.printernotfound + "\n" + ex.Message, Languages.Resource.error);
             }
         }
 
@@ -281,7 +285,7 @@ namespace WinAddress5.Post
         /// </summary>
         private void PageSet()
         {
-            System.Windows.Forms.PageSetupDialog ps = new System.Windows.Forms.PageSetupDialog();
+            using System.Windows.Forms.PageSetupDialog ps = new System.Windows.Forms.PageSetupDialog();
             ps.Document = this.printDocument1;
   
             // The paper is sized to exactly fit the label grid: margins on both sides, minus the
