@@ -41,7 +41,7 @@ namespace WinAddress5.Post
 
             for (int i = 0; i < 500 ; i++)
             {
-                imgText.Text += chars[rand.Next(0, 7)];
+                imgText.Text += chars[rand.Next(0, chars.Length)];
             }
         }
         private void Captions()
@@ -98,7 +98,9 @@ namespace WinAddress5.Post
         }
         private void BoyutDuzenle()
         {
-            
+            // An empty or non-numeric top or left box takes back the value it last applied.
+            if (!IsNumeric(txtTop.Text)) txtTop.Text = letter_text_top.ToString();
+            if (!IsNumeric(txtLeft.Text)) txtLeft.Text = letter_text_left.ToString();
 
             if (int.Parse(txtTop.Text) < 0)
                 txtTop.Text = "0";
@@ -120,7 +122,7 @@ namespace WinAddress5.Post
         {
             int result;
             //数値かどうかを調べる。数値でなくても例外は発生しない。
-            return int.TryParse(s, out result);
+            return int.TryParse(s, System.Globalization.NumberStyles.None, null, out result);
         }
         public static bool IsDouble(string s)
         {
@@ -175,8 +177,9 @@ namespace WinAddress5.Post
                 }
                 brdLabelPage.Width = letter_width;
                 brdLabelPage.Height = letter_height;
-                imgText.Width = letter_width - (2 * letter_text_left);
-                imgText.Height = letter_height - (2 * letter_text_top);
+                // The text area shrinks to nothing, not below, when the offsets pass half the size.
+                imgText.Width = Math.Max(0, letter_width - (2 * letter_text_left));
+                imgText.Height = Math.Max(0, letter_height - (2 * letter_text_top));
             }
         }
         private void txt_KeyUp(object sender, KeyEventArgs e)
@@ -216,6 +219,7 @@ namespace WinAddress5.Post
                 txtFont.Text = letter_font.ToString();
                 txtFont.ToolTip = txtFont.Text;
             }
+            dialog.Dispose();
         }
         private void txtDouble_KeyUp(object sender, KeyEventArgs e)
         {
@@ -229,7 +233,7 @@ namespace WinAddress5.Post
                 txt.SelectionLength = 0;
             }
 
-            if (txt.Text.IndexOf(".") != 0)
+            if (txt.Text.IndexOf(".") != -1)
             {
                 txt.Text = txt.Text.Replace(".", ayrac);
                 txt.SelectionStart = txt.Text.Length;
@@ -269,7 +273,9 @@ namespace WinAddress5.Post
                 double left = Canvas.GetLeft(draggedImage) + transform.X;
                 double top = Canvas.GetTop(draggedImage) + transform.Y;
 
-                if (left < 0 || top < 0)
+                // The drag stops at the edges and at half the letter size, where the text area
+                // has shrunk to nothing.
+                if (left < 0 || top < 0 || left > letter_width / 2 || top > letter_height / 2)
                 {
                     canvas_MouseLeftButtonUp(null, null);
                     return;

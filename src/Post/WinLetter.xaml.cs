@@ -32,6 +32,8 @@ namespace WinAddress5.Post
             // pages.
             TusKontrol();
             printDocument1.PrintPage += new PrintPageEventHandler(printDocument1_PrintPage);
+            // Every job starts from the first contact, even after one that failed partway.
+            printDocument1.BeginPrint += delegate { nsay = 0; };
         }
 
         int pageNo;
@@ -43,7 +45,7 @@ namespace WinAddress5.Post
         void TusKontrol()
         {
             // The timer is constructed with a callback and dispatcher, so it starts at once; it is
-            // held only by the dispatcher and keeps ticking for the life of the application.
+            // held only by the dispatcher and keeps ticking until the window closes.
             DispatcherTimer dispatcherTimer =
                 new DispatcherTimer(TimeSpan.FromMilliseconds(500),
                                     DispatcherPriority.ApplicationIdle,
@@ -52,6 +54,7 @@ namespace WinAddress5.Post
                             DegisimKontrol();
                         },
                         Application.Current.Dispatcher);
+            Closed += delegate { dispatcherTimer.Stop(); };
         }
 
         void DegisimKontrol()
@@ -130,17 +133,17 @@ namespace WinAddress5.Post
         Color color;
         void GetSetting()
         {
-            // Settings are in millimetres; 3.78 converts them, e.g. 210 mm * 3.78 = 793.
-            letter_width = (int)(Properties.Settings.Default.letter_width * 3.78);
-            letter_height = (int)(Properties.Settings.Default.letter_height * 3.78);
-            letter_text_left = (int)(Properties.Settings.Default.letter_text_left * 3.78);
-            letter_text_top = (int)(Properties.Settings.Default.letter_text_top * 3.78);
+            // Settings are in millimetres; 3.937 converts them, e.g. 210 mm * 3.937 = 826.
+            letter_width = (int)(Properties.Settings.Default.letter_width * 3.937);
+            letter_height = (int)(Properties.Settings.Default.letter_height * 3.937);
+            letter_text_left = (int)(Properties.Settings.Default.letter_text_left * 3.937);
+            letter_text_top = (int)(Properties.Settings.Default.letter_text_top * 3.937);
             font = Properties.Settings.Default.letter_font;
             color = Properties.Settings.Default.letter_fontcolor;
         }
         void PageSet()
         {
-            System.Windows.Forms.PageSetupDialog printPageSetupDialog = new System.Windows.Forms.PageSetupDialog();
+            using System.Windows.Forms.PageSetupDialog printPageSetupDialog = new System.Windows.Forms.PageSetupDialog();
             printPageSetupDialog.Document = printDocument1;
 
             // PageSettings is the document's own, so this paper size applies to printDocument1
@@ -150,7 +153,7 @@ namespace WinAddress5.Post
         }
         void Preview()
         {
-            WinForms.PrintPreviewDialog printPrvwDialog = new WinForms.PrintPreviewDialog();
+            using WinForms.PrintPreviewDialog printPrvwDialog = new WinForms.PrintPreviewDialog();
 
             try
             {
@@ -161,14 +164,16 @@ namespace WinAddress5.Post
                 printPrvwDialog.Document = printDocument1;
                 printPrvwDialog.ShowDialog();
             }
-            catch
+            catch (Exception ex)
             {
-                MessageBox.Show(WinAddress5.Languages.Resource.printernotfound, WinAddress5.Languages.Resource.error);
+                MessageBox.Show(WinAddress5.Languages.Resource.printernotfound + "\n" + ex.Message, WinAddress5.Languages.Resource.error);
             }
         }
         void Print()
         {
-            WinForms.PrintDialog printDlg = new WinForms.PrintDialog();
+            using WinForms.PrintDialog printDlg = new WinForms.PrintDialog();
+            // The newer dialog style is the one that also shows in a 64-bit process.
+            printDlg.UseEXDialog = true;
 
             try
             {
@@ -176,14 +181,15 @@ namespace WinAddress5.Post
                 GetSetting();
                 PageSet();
                 printDlg.Document = printDocument1;
+                if (printDlg.ShowDialog() != WinForms.DialogResult.OK) return;
                 printDocument1.Print();
 
                 // Settings are saved only after a print succeeds, not after a preview.
                 Properties.Settings.Default.Save();
             }
-            catch
+            catch (Exception ex)
             {
-                MessageBox.Show(WinAddress5.Languages.Resource.printernotfound, WinAddress5.Languages.Resource.error);
+                MessageBox.Show(WinAddress5.Languages.Resource.printernotfound + "\n" + ex.Message, WinAddress5.Languages.Resource.error);
             }
         }
 
@@ -203,14 +209,14 @@ namespace WinAddress5.Post
             // Greeting line is "adressing name," followed by the letter body.
             string text = adressing + " " + name + ",\n" + page2.txtLatter.Text;
 
-            StringFormat format = new StringFormat();
+            using StringFormat format = new StringFormat();
+            using SolidBrush brush = new SolidBrush(color);
             format.LineAlignment = StringAlignment.Near;
             format.Alignment = StringAlignment.Near;
 
-            // Width and height are the full page size, so text starting at the offset may run past
-            // the page edge.
-            RectangleF rectPara = new RectangleF(letter_text_left, letter_text_top, letter_width, letter_height);
-            e.Graphics.DrawString(text, font, new SolidBrush(color), rectPara, format);
+            // The text keeps the same margin on both sides, as the letter page shows it.
+            RectangleF rectPara = new RectangleF(letter_text_left, letter_text_top, letter_width - (2 * letter_text_left), letter_height - (2 * letter_text_top));
+            e.Graphics.DrawString(text, font, brush, rectPara, format);
 
             // After the last contact the index is reset to 0 so the next preview or print starts
             // from the first contact again.
