@@ -64,11 +64,11 @@ namespace WinAddress5
 
 
             //listelerden okuma:
-            DataTable dt1 = Listeler.GetElementList(cbi.Tag.ToString());
-            dt1.DefaultView.Sort = "name ASC";
-            dt1.Columns["name"].ColumnName = Resource.name;
+            DataTable listTable = Listeler.GetElementList(cbi.Tag.ToString());
+            listTable.DefaultView.Sort = "name ASC";
+            listTable.Columns["name"].ColumnName = Resource.name;
 
-            dataGrid1.DataContext = dt1.DefaultView;
+            dataGrid1.DataContext = listTable.DefaultView;
 
 
         }

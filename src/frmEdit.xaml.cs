@@ -17,7 +17,7 @@ namespace WinAddress5
         /// Holds the contact row as loaded; every change check and every save compares the controls
         /// against this snapshot, not against the database.
         /// </summary>
-        DataRow dataRow1;
+        DataRow loadedRow;
         /// <summary>
         /// Holds the stored file name after loading, a full path after a new picture is chosen, and
         /// "" when there is no picture.
@@ -34,7 +34,7 @@ namespace WinAddress5
             // Must run after ListeleAcb so the suggestion lists are set before the boxes receive
             // their loaded text.
             AlanlariTasi(App.personal_id);
-            // Must come after AlanlariTasi, because the check reads dataRow1.
+            // Must come after AlanlariTasi, because the check reads loadedRow.
             TusKontrol();
         }
 
@@ -76,21 +76,21 @@ namespace WinAddress5
         /// </summary>
         private void AlanlariTasi(int id)
         {
-            dataRow1 = Personal.AlanlariTasi(id);
-            txtName.Text = dataRow1["name"].ToString();
-            acbGroup.Text = dataRow1["p_group"].ToString();
-            acbAdressing.Text = dataRow1["adressing"].ToString();
-            cbSex.Text = dataRow1["sex_no"].ToString();
-            dpDateOfBirth.Text = dataRow1["birth_date"].ToString();
-            txtIdNumber.Text = dataRow1["id_number"].ToString();
-            acbProfession.Text = dataRow1["profession"].ToString();
-            txtTelephone.Text = dataRow1["telephone"].ToString();
-            txtAddress.Text = dataRow1["address"].ToString();
-            acbCity.Text = dataRow1["city"].ToString();
-            acbCountry.Text = dataRow1["country"].ToString();
-            txtEmail.Text = dataRow1["email"].ToString();
-            txtNotes.Text = dataRow1["notes"].ToString();
-            imageName = dataRow1["picture"].ToString();
+            loadedRow = Personal.AlanlariTasi(id);
+            txtName.Text = loadedRow["name"].ToString();
+            acbGroup.Text = loadedRow["p_group"].ToString();
+            acbAdressing.Text = loadedRow["adressing"].ToString();
+            cbSex.Text = loadedRow["sex_no"].ToString();
+            dpDateOfBirth.Text = loadedRow["birth_date"].ToString();
+            txtIdNumber.Text = loadedRow["id_number"].ToString();
+            acbProfession.Text = loadedRow["profession"].ToString();
+            txtTelephone.Text = loadedRow["telephone"].ToString();
+            txtAddress.Text = loadedRow["address"].ToString();
+            acbCity.Text = loadedRow["city"].ToString();
+            acbCountry.Text = loadedRow["country"].ToString();
+            txtEmail.Text = loadedRow["email"].ToString();
+            txtNotes.Text = loadedRow["notes"].ToString();
+            imageName = loadedRow["picture"].ToString();
 
             ResimAc(imageName);
 
@@ -115,7 +115,7 @@ namespace WinAddress5
             System.Windows.Media.Imaging.BitmapImage img = new System.Windows.Media.Imaging.BitmapImage();
             try
             {
-                using (var fs1 = new FileStream(App.dataPath + "Images/" + pct,
+                using (var stream = new FileStream(App.dataPath + "Images/" + pct,
                         FileMode.Open))
                 {
                     img.BeginInit();
@@ -125,7 +125,7 @@ namespace WinAddress5
                     // OnLoad reads the whole file before the stream is closed, so the file is not
                     // left locked and Kaydet can delete it later.
                     img.CacheOption = BitmapCacheOption.OnLoad;
-                    img.StreamSource = fs1;
+                    img.StreamSource = stream;
                     img.EndInit();
                 }
             }
@@ -159,19 +159,19 @@ namespace WinAddress5
         {
             btnOK.IsEnabled = false;
 
-            if (dataRow1["name"].ToString() != txtName.Text.ToString())
+            if (loadedRow["name"].ToString() != txtName.Text.ToString())
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (dataRow1["p_group"].ToString() != acbGroup.Text.ToString())
+            if (loadedRow["p_group"].ToString() != acbGroup.Text.ToString())
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (dataRow1["adressing"].ToString() != acbAdressing.Text.ToString())
+            if (loadedRow["adressing"].ToString() != acbAdressing.Text.ToString())
             {
                 btnOK.IsEnabled = true;
                 return;
@@ -179,55 +179,55 @@ namespace WinAddress5
 
             // An empty SelectedDate gives "", so a contact without a birth date matches an empty
             // stored value.
-            if (dataRow1["birth_date"].ToString() != dpDateOfBirth.SelectedDate.ToString())
+            if (loadedRow["birth_date"].ToString() != dpDateOfBirth.SelectedDate.ToString())
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (dataRow1["sex_no"].ToString() != cbSex.Text.ToString())
+            if (loadedRow["sex_no"].ToString() != cbSex.Text.ToString())
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (dataRow1["id_number"].ToString() != txtIdNumber.Text.ToString())
+            if (loadedRow["id_number"].ToString() != txtIdNumber.Text.ToString())
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (dataRow1["profession"].ToString() != acbProfession.Text.ToString())
+            if (loadedRow["profession"].ToString() != acbProfession.Text.ToString())
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (dataRow1["address"].ToString() != txtAddress.Text.ToString())
+            if (loadedRow["address"].ToString() != txtAddress.Text.ToString())
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (dataRow1["city"].ToString() != acbCity.Text.ToString())
+            if (loadedRow["city"].ToString() != acbCity.Text.ToString())
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (dataRow1["country"].ToString() != acbCountry.Text.ToString())
+            if (loadedRow["country"].ToString() != acbCountry.Text.ToString())
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (dataRow1["telephone"].ToString() != txtTelephone.Text.ToString())
+            if (loadedRow["telephone"].ToString() != txtTelephone.Text.ToString())
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (dataRow1["email"].ToString() != txtEmail.Text.ToString())
+            if (loadedRow["email"].ToString() != txtEmail.Text.ToString())
             {
                 btnOK.IsEnabled = true;
                 return;
@@ -235,13 +235,13 @@ namespace WinAddress5
 
             // Choosing any new picture sets a full path, which always differs from the stored
             // name. Removing a picture sets "", which differs only if a picture was stored.
-            if (dataRow1["picture"].ToString() != imageName)
+            if (loadedRow["picture"].ToString() != imageName)
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (dataRow1["notes"].ToString() != txtNotes.Text.ToString())
+            if (loadedRow["notes"].ToString() != txtNotes.Text.ToString())
             {
                 btnOK.IsEnabled = true;
                 return;
@@ -284,13 +284,13 @@ namespace WinAddress5
                 // A picture that cannot be read or decoded is reported, and nothing changes.
                 try
                 {
-                    using (var fs1 = new FileStream(dialog.FileName,
+                    using (var stream = new FileStream(dialog.FileName,
                             FileMode.Open, FileAccess.Read))
                     {
                         bi.BeginInit();
                         bi.DecodePixelWidth = 200;
                         bi.CacheOption = BitmapCacheOption.OnLoad;
-                        bi.StreamSource = fs1;
+                        bi.StreamSource = stream;
                         bi.EndInit();
                     }
                 }
@@ -355,31 +355,31 @@ namespace WinAddress5
                 var per = new Personal();
                 int id = App.personal_id;
 
-                if (dataRow1["name"].ToString() != txtName.Text.ToString())
+                if (loadedRow["name"].ToString() != txtName.Text.ToString())
                 {
                     per.Name = txtName.Text;
                     per.Update("name", Quote(per.Name), id);
                 }
 
-                if (dataRow1["p_group"].ToString() != acbGroup.Text.ToString())
+                if (loadedRow["p_group"].ToString() != acbGroup.Text.ToString())
                 {
                     per.PerGroup = acbGroup.Text;
                     per.Update("p_group", Quote(per.PerGroup), id);
                 }
 
-                if (dataRow1["adressing"].ToString() != acbAdressing.Text.ToString())
+                if (loadedRow["adressing"].ToString() != acbAdressing.Text.ToString())
                 {
                     per.Adressing = acbAdressing.Text;
                     per.Update("adressing", Quote(per.Adressing), id);
                 }
 
-                if (dataRow1["birth_date"].ToString() != dpDateOfBirth.SelectedDate.ToString())
+                if (loadedRow["birth_date"].ToString() != dpDateOfBirth.SelectedDate.ToString())
                 {
                     per.BirthDate = dpDateOfBirth.SelectedDate.GetValueOrDefault().ToString();
                     per.Update("birth_date", Quote(per.BirthDate), id);
                 }
 
-                if (dataRow1["sex_no"].ToString() != cbSex.Text.ToString())
+                if (loadedRow["sex_no"].ToString() != cbSex.Text.ToString())
                 {
                     // The ComboBox order is Unknown, Male, Female, so indexes 0, 1 and 2 are
                     // stored as -1, 0 and 1. No selection is also stored as -1. The value is
@@ -388,49 +388,49 @@ namespace WinAddress5
                     per.Update("sex_no", per.Sex, id);
                 }
 
-                if (dataRow1["id_number"].ToString() != txtIdNumber.Text.ToString())
+                if (loadedRow["id_number"].ToString() != txtIdNumber.Text.ToString())
                 {
                     per.IdNumber = txtIdNumber.Text;
                     per.Update("id_number", Quote(per.IdNumber), id);
                 }
 
-                if (dataRow1["profession"].ToString() != acbProfession.Text.ToString())
+                if (loadedRow["profession"].ToString() != acbProfession.Text.ToString())
                 {
                     per.Profession = acbProfession.Text;
                     per.Update("profession", Quote(per.Profession), id);
                 }
 
-                if (dataRow1["address"].ToString() != txtAddress.Text.ToString())
+                if (loadedRow["address"].ToString() != txtAddress.Text.ToString())
                 {
                     per.Address = txtAddress.Text;
                     per.Update("address", Quote(per.Address), id);
                 }
 
-                if (dataRow1["city"].ToString() != acbCity.Text.ToString())
+                if (loadedRow["city"].ToString() != acbCity.Text.ToString())
                 {
                     per.City = acbCity.Text;
                     per.Update("city", Quote(per.City), id);
                 }
 
-                if (dataRow1["country"].ToString() != acbCountry.Text.ToString())
+                if (loadedRow["country"].ToString() != acbCountry.Text.ToString())
                 {
                     per.Country = acbCountry.Text;
                     per.Update("country", Quote(per.Country), id);
                 }
 
-                if (dataRow1["telephone"].ToString() != txtTelephone.Text.ToString())
+                if (loadedRow["telephone"].ToString() != txtTelephone.Text.ToString())
                 {
                     per.Telephone = txtTelephone.Text;
                     per.Update("telephone", Quote(per.Telephone), id);
                 }
 
-                if (dataRow1["email"].ToString() != txtEmail.Text.ToString())
+                if (loadedRow["email"].ToString() != txtEmail.Text.ToString())
                 {
                     per.Email = txtEmail.Text;
                     per.Update("email", Quote(per.Email), id);
                 }
 
-                if (dataRow1["notes"].ToString() != txtNotes.Text.ToString())
+                if (loadedRow["notes"].ToString() != txtNotes.Text.ToString())
                 {
                     per.Notes = txtNotes.Text;
                     per.Update("notes", Quote(per.Notes), id);
@@ -438,12 +438,12 @@ namespace WinAddress5
 
                 // The old file is deleted before a new one is written. A removal therefore deletes
                 // the file, and a replacement deletes the old file and saves under a new name.
-                if (dataRow1["picture"].ToString() != imageName)
+                if (loadedRow["picture"].ToString() != imageName)
                 {
                     
-                    if (dataRow1["picture"].ToString() != "")
+                    if (loadedRow["picture"].ToString() != "")
                     {
-                        File.Delete(App.dataPath + "Images/" + dataRow1["picture"].ToString());
+                        File.Delete(App.dataPath + "Images/" + loadedRow["picture"].ToString());
                     }
 
                     // If imageName is now "", the picture column is cleared.
@@ -474,14 +474,14 @@ namespace WinAddress5
             System.Windows.Media.Imaging.BitmapSource bmpSource =
                    (System.Windows.Media.Imaging.BitmapSource)imgPicture.Source;
 
-            System.Windows.Media.Imaging.PngBitmapEncoder encoder1 =
+            System.Windows.Media.Imaging.PngBitmapEncoder encoder =
                new System.Windows.Media.Imaging.PngBitmapEncoder();
 
-            encoder1.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create(bmpSource));
-            using (var fs1 = new FileStream(App.dataPath + "Images/" + pctName,
+            encoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create(bmpSource));
+            using (var stream = new FileStream(App.dataPath + "Images/" + pctName,
                     FileMode.Create))
             {
-                encoder1.Save(fs1);
+                encoder.Save(stream);
             }
         }
 

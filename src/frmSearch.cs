@@ -14,7 +14,7 @@ namespace WinAddress5
         /// Being static, the picked name outlives this window and is shared by every instance.
         /// </summary>
         public static string per_name = "";
-        DataTable dataTable1;
+        DataTable contacts;
         public frmSearch()
         {
 
@@ -28,7 +28,7 @@ namespace WinAddress5
             TusKontrol();
 
             // The data is loaded once per dialog, and all searches run against this snapshot.
-            dataTable1 = Class.Personal.NewDataTable(false);
+            contacts = Class.Personal.NewDataTable(false);
         }
 
         private void Captions()
@@ -185,7 +185,7 @@ namespace WinAddress5
             switch (search_op)
             {
                 case "=":
-                    var al = from myRow in dataTable1.AsEnumerable()
+                    var al = from myRow in contacts.AsEnumerable()
                              where (myRow.Field<string>(search_field) != null && myRow.Field<string>(search_field).ToUpper() ==
                              search_txt.ToUpper())
 
@@ -198,7 +198,7 @@ namespace WinAddress5
 
                     break;
                 case "like":
-                    var ap = from myRow in dataTable1.AsEnumerable()
+                    var ap = from myRow in contacts.AsEnumerable()
                              where myRow.Field<string>(search_field) != null && myRow.Field<string>(search_field).ToUpper().Contains(
                              search_txt.ToUpper())
 
@@ -208,7 +208,7 @@ namespace WinAddress5
                     dt = ap.CopyToDataTable();
                     break;
                 case "<":
-                    var a = from myRow in dataTable1.AsEnumerable()
+                    var a = from myRow in contacts.AsEnumerable()
                             where myRow.Field<string>(search_field) != "" && int.Parse(myRow[search_field].ToString()) < int.Parse(search_txt)
                             orderby myRow.Field<string>("name") ascending
                             select myRow;
@@ -217,7 +217,7 @@ namespace WinAddress5
                         dt = a.CopyToDataTable();
                     break;
                 case ">":
-                    var p = from myRow in dataTable1.AsEnumerable()
+                    var p = from myRow in contacts.AsEnumerable()
                             where myRow.Field<string>(search_field) != "" && int.Parse(myRow.Field<string>(search_field)) >
                             int.Parse(search_txt)
                             orderby myRow.Field<string>("name")

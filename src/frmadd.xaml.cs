@@ -91,7 +91,7 @@ namespace WinAddress5
             var result = open.ShowDialog();
             if (result == true)
             {
-                var bi3 = new BitmapImage();
+                var bitmap = new BitmapImage();
                 // The stream is closed when this block ends, so the image must be fully decoded
                 // before then. OnLoad caching does that; without it the picture would read from a
                 // closed stream.
@@ -100,14 +100,14 @@ namespace WinAddress5
                 {
                     using (var fs = new FileStream(open.FileName, FileMode.Open, FileAccess.Read))
                     {
-                        bi3.BeginInit();
+                        bitmap.BeginInit();
                         // Only the width is set, so the height scales to keep the aspect ratio. A
                         // 1600x1200 photo decodes to 200x150, and that smaller bitmap is what gets
                         // saved as PNG.
-                        bi3.DecodePixelWidth = 200;
-                        bi3.CacheOption = BitmapCacheOption.OnLoad;
-                        bi3.StreamSource = fs;
-                        bi3.EndInit();
+                        bitmap.DecodePixelWidth = 200;
+                        bitmap.CacheOption = BitmapCacheOption.OnLoad;
+                        bitmap.StreamSource = fs;
+                        bitmap.EndInit();
                     }
                 }
                 catch (Exception ex)
@@ -115,7 +115,7 @@ namespace WinAddress5
                     MessageBox.Show(ex.Message, Resource.app_name);
                     return;
                 }
-                imgPicture.Source = bi3;
+                imgPicture.Source = bitmap;
                 // Only the source path is kept here. The saved file is re-encoded from the
                 // displayed bitmap, not copied from this path.
                 imageName = open.FileName;

@@ -26,12 +26,12 @@ internal class CreateDatabase
             try
             {
                 SQLiteConnection.CreateFile(dosya);
-                ExecuteOLE(String.Format("CREATE TABLE IF NOT EXISTS {0}({1})", "tbPersonal", TablePersonal()));
-                ExecuteOLE(String.Format("CREATE TABLE IF NOT EXISTS {0}({1})", "tbGroup", TableLists()));
-                ExecuteOLE(String.Format("CREATE TABLE IF NOT EXISTS {0}({1})", "tbAdressing", TableLists()));
-                ExecuteOLE(String.Format("CREATE TABLE IF NOT EXISTS {0}({1})", "tbProfession", TableLists()));
-                ExecuteOLE(String.Format("CREATE TABLE IF NOT EXISTS {0}({1})", "tbCity", TableLists()));
-                ExecuteOLE(String.Format("CREATE TABLE IF NOT EXISTS {0}({1})", "tbCountry", TableLists()));
+                ExecuteSql(String.Format("CREATE TABLE IF NOT EXISTS {0}({1})", "tbPersonal", TablePersonal()));
+                ExecuteSql(String.Format("CREATE TABLE IF NOT EXISTS {0}({1})", "tbGroup", TableLists()));
+                ExecuteSql(String.Format("CREATE TABLE IF NOT EXISTS {0}({1})", "tbAdressing", TableLists()));
+                ExecuteSql(String.Format("CREATE TABLE IF NOT EXISTS {0}({1})", "tbProfession", TableLists()));
+                ExecuteSql(String.Format("CREATE TABLE IF NOT EXISTS {0}({1})", "tbCity", TableLists()));
+                ExecuteSql(String.Format("CREATE TABLE IF NOT EXISTS {0}({1})", "tbCountry", TableLists()));
             }
             catch
             {
@@ -67,7 +67,7 @@ internal class CreateDatabase
         return builder.ToString();
     }
 
-    private void ExecuteOLE(string sql)
+    private void ExecuteSql(string sql)
     {
         using (SQLiteConnection baglanti = new SQLiteConnection(App.ConnectionString))
         {

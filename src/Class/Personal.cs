@@ -174,7 +174,7 @@ namespace WinAddress5.Class
             }
             return false;
         }
-        private static DataTable StingTable()
+        private static DataTable StringTable()
         {
             DataTable dt = new DataTable
             {
@@ -207,7 +207,7 @@ namespace WinAddress5.Class
             DataTable cdt = dm.GetDataTable("tbCity");
             DataTable cndt = dm.GetDataTable("tbCountry");
             DataRow dr = dm.GetDataRow("tbPersonal", id);
-            DataRow row = StingTable().NewRow();
+            DataRow row = StringTable().NewRow();
             row["id"] = int.Parse(dr["id"].ToString());
             row["name"] = dr["name"].ToString();            
             row["adressing"] = adt.AsEnumerable().Where(el => el["id"].ToString() == dr["adressing"].ToString()).Select(el => el["name"].ToString()).SingleOrDefault();
@@ -242,7 +242,7 @@ namespace WinAddress5.Class
             DataTable pdt = dm.GetDataTable("tbProfession");
             DataTable cdt = dm.GetDataTable("tbCity");
             DataTable cndt = dm.GetDataTable("tbCountry");
-            DataTable dt = StingTable();
+            DataTable dt = StringTable();
             DataTable sonuc;
             foreach (DataRow dr in dm.GetDataTable("tbPersonal").Rows)
             {
@@ -288,12 +288,12 @@ namespace WinAddress5.Class
             }
             return sonuc;
         }
-        private static string Yas(DateTime tarih0)
+        private static string Yas(DateTime dateOfBirth)
         {
             int result = 0;
-            result = DateTime.Now.Year - tarih0.Year;
+            result = DateTime.Now.Year - dateOfBirth.Year;
             // One year less until this year's birthday has come.
-            if (DateTime.Today < tarih0.Date.AddYears(result)) result--;
+            if (DateTime.Today < dateOfBirth.Date.AddYears(result)) result--;
             if (result > 100)
             {
                 result = 0;
@@ -317,7 +317,7 @@ namespace WinAddress5.Class
         {
             string[] sex = { "", Resource.male, Resource.female };
             Database dm = new Database();
-            DataTable dt = StingTable();
+            DataTable dt = StringTable();
             DataRow dr = dm.GetDataRow("tbPersonal", id);
             DataRow row = dt.NewRow();
             row["name"] = dr["name"];

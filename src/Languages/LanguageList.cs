@@ -32,7 +32,7 @@ namespace WinAddress5.Languages
             lang.Add(new LanguageList { Id = 5, Language = culture.NativeName, Kod = "tr" });
             // Sorting by native name means list position differs from Id, so look entries up by Id
             // or Kod rather than by index.
-            return lang.OrderBy(formul => formul.Language).ToList();
+            return lang.OrderBy(language => language.Language).ToList();
         }
     }
 }

@@ -219,10 +219,10 @@ namespace WinAddress5.Post
 
                     // The right edge of each image is its width plus its left offset; the envelope
                     // is widened to the larger one so no image is cut off.
-                    int adr = (int)(imgAdr.Width + (double)imgAdr.GetValue(Canvas.LeftProperty));
-                    int hed = (int)(imgHed.Width + (double)imgHed.GetValue(Canvas.LeftProperty));
+                    int adrRight = (int)(imgAdr.Width + (double)imgAdr.GetValue(Canvas.LeftProperty));
+                    int hedRight = (int)(imgHed.Width + (double)imgHed.GetValue(Canvas.LeftProperty));
 
-                    int valueW = (adr > hed) ? adr : hed;
+                    int valueW = (adrRight > hedRight) ? adrRight : hedRight;
 
                     if (brdEnvelope.Width < valueW)
                     {
@@ -239,10 +239,10 @@ namespace WinAddress5.Post
 
                     // The same rule vertically: the height is raised to cover the lowest image's
                     // bottom edge.
-                    int adr1 = (int)(imgAdr.Height + (double)imgAdr.GetValue(Canvas.TopProperty));
-                    int hed1 = (int)(imgHed.Height + (double)imgHed.GetValue(Canvas.TopProperty));
+                    int adrBottom = (int)(imgAdr.Height + (double)imgAdr.GetValue(Canvas.TopProperty));
+                    int hedBottom = (int)(imgHed.Height + (double)imgHed.GetValue(Canvas.TopProperty));
 
-                    int valueH = (adr1 > hed1) ? adr1 : hed1;
+                    int valueH = (adrBottom > hedBottom) ? adrBottom : hedBottom;
 
                     if (brdEnvelope.Height < valueH)
                     {

@@ -113,14 +113,14 @@ namespace WinAddress5.Post
             // source and the current address offset, so it goes stale whenever either changes
             // until EtiketDose runs again.
             Canvas etiket = new Canvas();
-            Image item1 = new Image();
+            Image adrImage = new Image();
             etiket.Width = lbl_width;
             etiket.Height = lbl_height;
             etiket.Background = new SolidColorBrush(Colors.White);
-            item1.Source = imgAdr.Source;
-            Canvas.SetLeft(item1,lbl_adr_left);
-            Canvas.SetTop(item1, lbl_adr_top);
-            etiket.Children.Add(item1);
+            adrImage.Source = imgAdr.Source;
+            Canvas.SetLeft(adrImage,lbl_adr_left);
+            Canvas.SetTop(adrImage, lbl_adr_top);
+            etiket.Children.Add(adrImage);
             cnvPage.Children.Add(etiket);
 
             Canvas.SetLeft(etiket, left);

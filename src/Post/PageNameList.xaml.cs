@@ -33,20 +33,20 @@ public partial class PageNameList
         cbGroup.Items.Clear();
 
         DataTable data = Class.Listeler.GetElementList("tbGroup");
-        var row = new ComboBoxItem
+        var item = new ComboBoxItem
         {
             Content = Languages.Resource.all,
             Tag = "0"
         };
-        cbGroup.Items.Add(row);
+        cbGroup.Items.Add(item);
         foreach (DataRow r in data.Rows)
         {
-            row = new ComboBoxItem
+            item = new ComboBoxItem
             {
                 Content = r["name"],
                 Tag = r["id"].ToString()
             };
-            cbGroup.Items.Add(row);
+            cbGroup.Items.Add(item);
         }
         cbGroup.SelectedIndex = 0;
     }
@@ -64,16 +64,16 @@ public partial class PageNameList
                 data = data.Clone();
         }
 
-        ListBoxItem row;
+        ListBoxItem item;
 
         foreach (DataRow r in data.Rows)
         {
-            row = new ListBoxItem
+            item = new ListBoxItem
             {
                 Content = r["name"],
                 Tag = r["id"].ToString()
             };
-            List1.Items.Add(row);
+            List1.Items.Add(item);
         }
         List1.Items.SortDescriptions.Add(new SortDescription("Content", ListSortDirection.Ascending));
     }
@@ -100,16 +100,16 @@ public partial class PageNameList
                 data = data.Clone();
         }
 
-        ListBoxItem row;
+        ListBoxItem item;
         foreach (DataRow r in data.Rows)
         {
 
-            row = new ListBoxItem
+            item = new ListBoxItem
             {
                 Content = r["name"],
                 Tag = r["id"].ToString()
             };
-            List1.Items.Add(row);
+            List1.Items.Add(item);
         }
         List1.Items.SortDescriptions.Add(new SortDescription("Content", ListSortDirection.Ascending));
     }
@@ -155,22 +155,22 @@ public partial class PageNameList
         List<string> strings = new List<string>();
         for (int i = 0; i < list2Count; i++)
         {
-            ListBoxItem row = List2.Items[i] as ListBoxItem;
-            strings.Add(row.Tag.ToString());
+            ListBoxItem item = List2.Items[i] as ListBoxItem;
+            strings.Add(item.Tag.ToString());
         }
 
         int list1Count = List1.SelectedItems.Count;
         for (int i = 0; i < list1Count; i++)
         {
-            ListBoxItem row = List1.SelectedItems[i] as ListBoxItem;
-            if (strings.IndexOf(row.Tag.ToString()) == -1)
+            ListBoxItem item = List1.SelectedItems[i] as ListBoxItem;
+            if (strings.IndexOf(item.Tag.ToString()) == -1)
             {
-                var r = new ListBoxItem
+                var copy = new ListBoxItem
                 {
-                    Content = row.Content,
-                    Tag = row.Tag.ToString()
+                    Content = item.Content,
+                    Tag = item.Tag.ToString()
                 };
-                List2.Items.Add(r);
+                List2.Items.Add(copy);
             }
         }
         List1.SelectedItems.Clear();

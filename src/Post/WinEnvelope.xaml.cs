@@ -184,10 +184,10 @@ public partial class WinEnvelope
 
         //adress
         DataRow row = Personal.PrintDataRow(int.Parse((page0.List2.Items[nsay] as ListBoxItem).Tag.ToString()));
-        string adr1 = row["adressing"].ToString();
-        string adr2 = AdresAl(row);
+        string adressing = row["adressing"].ToString();
+        string address = AdresAl(row);
 
-        int width1 = TextRenderer.MeasureText(adr1, this.font).Width;
+        int adressingWidth = TextRenderer.MeasureText(adressing, this.font).Width;
 
         using StringFormat sf = new StringFormat();
         using SolidBrush brush = new SolidBrush(color);
@@ -196,12 +196,12 @@ public partial class WinEnvelope
 
         RectangleF rectf = new RectangleF(address_left, address_top, 200, 100);
 
-        e.Graphics.DrawString(adr1, font, brush, rectf, sf);
+        e.Graphics.DrawString(adressing, font, brush, rectf, sf);
 
-        RectangleF rectf2 = new RectangleF(address_left + width1, address_top, 200, 200);
+        RectangleF addressRect = new RectangleF(address_left + adressingWidth, address_top, 200, 200);
 
-        e.Graphics.DrawString(adr2, font, brush, rectf2, sf);
-        e.Graphics.DrawString(adr2, font, brush, rectf2, sf);
+        e.Graphics.DrawString(address, font, brush, addressRect, sf);
+        e.Graphics.DrawString(address, font, brush, addressRect, sf);
 
         if (nsay == (page0.List2.Items.Count - 1))
         {

@@ -163,11 +163,11 @@ namespace WinAddress5.Post
                 // lstIndex moves across pages, so each page picks up at the contact after the last
                 // one printed.
                 DataRow dr = Personal.PrintDataRow(int.Parse((page0.List2.Items[lstIndex] as ListBoxItem).Tag.ToString()));
-                string strAddress = dr["adressing"].ToString();
+                string strAdressing = dr["adressing"].ToString();
                 string strAdres = AdresAl(dr);
                 // The greeting is measured so the address block can start just to its right on the
                 // same top line.
-                int adsLenn = System.Windows.Forms.TextRenderer.MeasureText(strAddress, lbl_font).Width;
+                int adressingWidth = System.Windows.Forms.TextRenderer.MeasureText(strAdressing, lbl_font).Width;
 
                 using StringFormat drawFormat = new StringFormat();
                 using SolidBrush colorBrush = new SolidBrush(lbl_color);
@@ -180,29 +180,29 @@ namespace WinAddress5.Post
                 int moduloX = etiketSayisi / col;
                 if (preview == true)
                 {
-                    int left0 = (int)(lbl_dis_horizontal + (lbl_width + lbl_intent_x) * modulo);
-                    int top0 = (int)(lbl_dis_vertical + (lbl_height + lbl_intent_y) * moduloX);
+                    int labelLeft = (int)(lbl_dis_horizontal + (lbl_width + lbl_intent_x) * modulo);
+                    int labelTop = (int)(lbl_dis_vertical + (lbl_height + lbl_intent_y) * moduloX);
                     using SolidBrush WhiteBrush = new SolidBrush(System.Drawing.Color.White);
 
-                    e.Graphics.FillRectangle(WhiteBrush, left0, top0, lbl_width, lbl_height);
+                    e.Graphics.FillRectangle(WhiteBrush, labelLeft, labelTop, lbl_width, lbl_height);
                 }
                 /// Pozisyonlar
-                int left1 = (int)(adr_left + lbl_dis_horizontal + (lbl_width + lbl_intent_x) * modulo);
-                int left2 = left1 + adsLenn;  // Posta kodu için eklenti
-                int top1 = (int)(adr_top + lbl_dis_vertical + ((lbl_height + lbl_intent_y) * moduloX));
+                int adressingLeft = (int)(adr_left + lbl_dis_horizontal + (lbl_width + lbl_intent_x) * modulo);
+                int addressLeft = adressingLeft + adressingWidth;  // Posta kodu için eklenti
+                int textTop = (int)(adr_top + lbl_dis_vertical + ((lbl_height + lbl_intent_y) * moduloX));
 
                 // The address area width is what is left of the label after the greeting, the left
                 // offset and a 20-unit margin.
-                int width1 = lbl_width - (adsLenn + (adr_left + 20));
-                int height0 = lbl_height - (adr_top + 10);
+                int addressWidth = lbl_width - (adressingWidth + (adr_left + 20));
+                int addressHeight = lbl_height - (adr_top + 10);
 
 
-                RectangleF topRect = new RectangleF(left1, top1, 200, 200);
-                e.Graphics.DrawString(strAddress, lbl_font, colorBrush, topRect, drawFormat);
+                RectangleF adressingRect = new RectangleF(adressingLeft, textTop, 200, 200);
+                e.Graphics.DrawString(strAdressing, lbl_font, colorBrush, adressingRect, drawFormat);
 
-                RectangleF topRect0 = new RectangleF(left2, top1, width1, height0);
-                e.Graphics.DrawString(strAdres, lbl_font, colorBrush, topRect0, drawFormat);
-                e.Graphics.DrawString(strAdres, lbl_font, colorBrush, topRect0, drawFormat);
+                RectangleF addressRect = new RectangleF(addressLeft, textTop, addressWidth, addressHeight);
+                e.Graphics.DrawString(strAdres, lbl_font, colorBrush, addressRect, drawFormat);
+                e.Graphics.DrawString(strAdres, lbl_font, colorBrush, addressRect, drawFormat);
 
                 etiketSayisi++;
                 lstIndex++;
@@ -293,8 +293,8 @@ namespace WinAddress5.Post
             page_width = (int)((lbl_width + lbl_intent_x) * col + (lbl_dis_horizontal * 2 - lbl_intent_x));
             page_height = (int)((lbl_height + lbl_intent_y) * row + (lbl_dis_vertical * 2 - lbl_intent_y));
 
-            PaperSize ps0 = new PaperSize("Label Page", page_width, page_height);
-            ps.PageSettings.PaperSize = ps0;
+            PaperSize paperSize = new PaperSize("Label Page", page_width, page_height);
+            ps.PageSettings.PaperSize = paperSize;
         }
 
         private string AdresAl(DataRow dataRow)
