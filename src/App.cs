@@ -24,7 +24,7 @@ namespace WinAddress5
             dataName = "winaddress4db";
             ProgramData="winaddress4db.sqlite";
 
-            CreateDatabase cp = new CreateDatabase();
+            new CreateDatabase();
         }
 
         public static string dataPath { get; set; }

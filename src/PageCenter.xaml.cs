@@ -174,7 +174,7 @@ namespace WinAddress5
             btnEnvelope.IsEnabled = true;
             btnLabel.IsEnabled = true;
             // E-mail is enabled only when an address exists. The address rides in Tag for Email().
-            btnEmail.IsEnabled = row["email"].ToString()!="" ? true : false;
+            btnEmail.IsEnabled = row["email"].ToString()!="";
             btnEmail.Tag = row["email"].ToString();
             brdKimlik.Background = new SolidColorBrush(Colors.White);
         }

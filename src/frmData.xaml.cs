@@ -154,8 +154,8 @@ namespace WinAddress5
         {
 
             //dataGrid durumu :
-            btnEdit.IsEnabled = (dataGrid1.SelectedItems.Count == 0) ? false : true;
-            btnDelete.IsEnabled = (dataGrid1.SelectedItems.Count == 0) ? false : true;
+            btnEdit.IsEnabled = dataGrid1.SelectedItems.Count != 0;
+            btnDelete.IsEnabled = dataGrid1.SelectedItems.Count != 0;
 
 
         }

@@ -159,19 +159,19 @@ namespace WinAddress5
         {
             btnOK.IsEnabled = false;
 
-            if (loadedRow["name"].ToString() != txtName.Text.ToString())
+            if (loadedRow["name"].ToString() != txtName.Text)
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (loadedRow["p_group"].ToString() != acbGroup.Text.ToString())
+            if (loadedRow["p_group"].ToString() != acbGroup.Text)
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (loadedRow["adressing"].ToString() != acbAdressing.Text.ToString())
+            if (loadedRow["adressing"].ToString() != acbAdressing.Text)
             {
                 btnOK.IsEnabled = true;
                 return;
@@ -185,49 +185,49 @@ namespace WinAddress5
                 return;
             }
 
-            if (loadedRow["sex_no"].ToString() != cbSex.Text.ToString())
+            if (loadedRow["sex_no"].ToString() != cbSex.Text)
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (loadedRow["id_number"].ToString() != txtIdNumber.Text.ToString())
+            if (loadedRow["id_number"].ToString() != txtIdNumber.Text)
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (loadedRow["profession"].ToString() != acbProfession.Text.ToString())
+            if (loadedRow["profession"].ToString() != acbProfession.Text)
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (loadedRow["address"].ToString() != txtAddress.Text.ToString())
+            if (loadedRow["address"].ToString() != txtAddress.Text)
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (loadedRow["city"].ToString() != acbCity.Text.ToString())
+            if (loadedRow["city"].ToString() != acbCity.Text)
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (loadedRow["country"].ToString() != acbCountry.Text.ToString())
+            if (loadedRow["country"].ToString() != acbCountry.Text)
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (loadedRow["telephone"].ToString() != txtTelephone.Text.ToString())
+            if (loadedRow["telephone"].ToString() != txtTelephone.Text)
             {
                 btnOK.IsEnabled = true;
                 return;
             }
 
-            if (loadedRow["email"].ToString() != txtEmail.Text.ToString())
+            if (loadedRow["email"].ToString() != txtEmail.Text)
             {
                 btnOK.IsEnabled = true;
                 return;
@@ -241,7 +241,7 @@ namespace WinAddress5
                 return;
             }
 
-            if (loadedRow["notes"].ToString() != txtNotes.Text.ToString())
+            if (loadedRow["notes"].ToString() != txtNotes.Text)
             {
                 btnOK.IsEnabled = true;
                 return;
@@ -355,19 +355,19 @@ namespace WinAddress5
                 var per = new Personal();
                 int id = App.personal_id;
 
-                if (loadedRow["name"].ToString() != txtName.Text.ToString())
+                if (loadedRow["name"].ToString() != txtName.Text)
                 {
                     per.Name = txtName.Text;
                     per.Update("name", Quote(per.Name), id);
                 }
 
-                if (loadedRow["p_group"].ToString() != acbGroup.Text.ToString())
+                if (loadedRow["p_group"].ToString() != acbGroup.Text)
                 {
                     per.PerGroup = acbGroup.Text;
                     per.Update("p_group", Quote(per.PerGroup), id);
                 }
 
-                if (loadedRow["adressing"].ToString() != acbAdressing.Text.ToString())
+                if (loadedRow["adressing"].ToString() != acbAdressing.Text)
                 {
                     per.Adressing = acbAdressing.Text;
                     per.Update("adressing", Quote(per.Adressing), id);
@@ -379,7 +379,7 @@ namespace WinAddress5
                     per.Update("birth_date", Quote(per.BirthDate), id);
                 }
 
-                if (loadedRow["sex_no"].ToString() != cbSex.Text.ToString())
+                if (loadedRow["sex_no"].ToString() != cbSex.Text)
                 {
                     // The ComboBox order is Unknown, Male, Female, so indexes 0, 1 and 2 are
                     // stored as -1, 0 and 1. No selection is also stored as -1. The value is
@@ -388,49 +388,49 @@ namespace WinAddress5
                     per.Update("sex_no", per.Sex, id);
                 }
 
-                if (loadedRow["id_number"].ToString() != txtIdNumber.Text.ToString())
+                if (loadedRow["id_number"].ToString() != txtIdNumber.Text)
                 {
                     per.IdNumber = txtIdNumber.Text;
                     per.Update("id_number", Quote(per.IdNumber), id);
                 }
 
-                if (loadedRow["profession"].ToString() != acbProfession.Text.ToString())
+                if (loadedRow["profession"].ToString() != acbProfession.Text)
                 {
                     per.Profession = acbProfession.Text;
                     per.Update("profession", Quote(per.Profession), id);
                 }
 
-                if (loadedRow["address"].ToString() != txtAddress.Text.ToString())
+                if (loadedRow["address"].ToString() != txtAddress.Text)
                 {
                     per.Address = txtAddress.Text;
                     per.Update("address", Quote(per.Address), id);
                 }
 
-                if (loadedRow["city"].ToString() != acbCity.Text.ToString())
+                if (loadedRow["city"].ToString() != acbCity.Text)
                 {
                     per.City = acbCity.Text;
                     per.Update("city", Quote(per.City), id);
                 }
 
-                if (loadedRow["country"].ToString() != acbCountry.Text.ToString())
+                if (loadedRow["country"].ToString() != acbCountry.Text)
                 {
                     per.Country = acbCountry.Text;
                     per.Update("country", Quote(per.Country), id);
                 }
 
-                if (loadedRow["telephone"].ToString() != txtTelephone.Text.ToString())
+                if (loadedRow["telephone"].ToString() != txtTelephone.Text)
                 {
                     per.Telephone = txtTelephone.Text;
                     per.Update("telephone", Quote(per.Telephone), id);
                 }
 
-                if (loadedRow["email"].ToString() != txtEmail.Text.ToString())
+                if (loadedRow["email"].ToString() != txtEmail.Text)
                 {
                     per.Email = txtEmail.Text;
                     per.Update("email", Quote(per.Email), id);
                 }
 
-                if (loadedRow["notes"].ToString() != txtNotes.Text.ToString())
+                if (loadedRow["notes"].ToString() != txtNotes.Text)
                 {
                     per.Notes = txtNotes.Text;
                     per.Update("notes", Quote(per.Notes), id);

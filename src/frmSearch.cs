@@ -169,7 +169,7 @@ namespace WinAddress5
             string search_txt = txtSearch.Text;
             ListBoxItem lbiField = lstField.SelectedItem as ListBoxItem;
             string search_field = lbiField.Tag.ToString();
-            string search_op = (lstOp.SelectedItem).ToString();
+            string search_op = lstOp.SelectedItem.ToString();
 
             //LINQ
             DataTable dt = new DataTable();

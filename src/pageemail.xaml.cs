@@ -49,12 +49,12 @@ namespace WinAddress5
             email_from = Settings.Default.email_from;
             email_pass = Settings.Default.email_pass;
 
-            this.txtFromName.Text = email_fromname.ToString();
-            this.txtHost.Text = email_host.ToString();
+            this.txtFromName.Text = email_fromname;
+            this.txtHost.Text = email_host;
             this.txtPort.Text = email_port.ToString();
             this.cbSSL.IsChecked = email_ssl;
-            this.txtFromMail.Text = email_from.ToString();
-            this.txtPass.Text = email_pass.ToString();
+            this.txtFromMail.Text = email_from;
+            this.txtPass.Text = email_pass;
         }
         
         public void SaveSetting()

@@ -79,8 +79,7 @@ namespace WinAddress5
 
         void TemaListele()
         {
-            List<TemaList> lsTema = new List<TemaList>();
-            lsTema = TemaList.Tema();
+            List<TemaList> lsTema = TemaList.Tema();
 
             lstTema.ItemsSource = lsTema;
 
@@ -92,21 +91,20 @@ namespace WinAddress5
         void DilListele()
         {
             string d=Settings.Default.lang;
-            List<LanguageList> _LanguageList = new List<LanguageList>();
-            _LanguageList = LanguageList.LangList();
+            List<LanguageList> _LanguageList = LanguageList.LangList();
             int i = 0;
             foreach (var ld in _LanguageList)
             {
                 ComboBoxItem c = new ComboBoxItem();
                 c.FontSize = 16;
                 // Names are itm0, itm1, ... in list order.
-                c.Name = "itm" + (i).ToString();
+                c.Name = "itm" + i.ToString();
                 c.Content = ld.Language;
                 c.Tag = ld.Kod;
                 this.cbLanguage.Items.Add(c);
                 // Preselects the stored language; if no code matches, nothing is selected and lang
                 // keeps the stored value.
-                if (ld.Kod == d) { this.cbLanguage.SelectedIndex = (i); }
+                if (ld.Kod == d) { this.cbLanguage.SelectedIndex = i; }
                 i++;
             }
 

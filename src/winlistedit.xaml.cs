@@ -65,7 +65,7 @@ namespace WinAddress5
 
         private void txtName_TextChanged(object sender, TextChangedEventArgs e)
         {
-            btnOK.IsEnabled = (txtName.Text != name) ? true : false;
+            btnOK.IsEnabled = txtName.Text != name;
             if (txtName.Text == "")
             {
                 this.btnOK.IsEnabled = false;

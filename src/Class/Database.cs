@@ -123,7 +123,6 @@ namespace WinAddress5.Class
         }
         public DataTable GetDataTable(string table)
         {
-            DataTable dt = new DataTable();
             string sorgu = "SELECT * FROM " + table;
             using (SQLiteConnection conn = new SQLiteConnection(App.ConnectionString))
             {
@@ -132,14 +131,13 @@ namespace WinAddress5.Class
                 comm.Connection = conn;
                 da.SelectCommand = comm;
                 comm.CommandText = sorgu;
-                dt = new DataTable(comm.CommandText);
+                DataTable dt = new DataTable(comm.CommandText);
                 da.Fill(dt);
                 return dt;
             }
         }
         public DataTable GetDataTable(string table, string field, int value)
         {
-            DataTable dt = new DataTable();
             string sorgu = "SELECT * FROM " + table + " WHERE " + field + " = " + value;
             using (SQLiteConnection conn = new SQLiteConnection(App.ConnectionString))
             {
@@ -148,14 +146,13 @@ namespace WinAddress5.Class
                 comm.Connection = conn;
                 da.SelectCommand = comm;
                 comm.CommandText = sorgu;
-                dt = new DataTable(comm.CommandText);
+                DataTable dt = new DataTable(comm.CommandText);
                 da.Fill(dt);
                 return dt;
             }
         }
         public DataTable GetDataTable(string table, string like)
         {
-            DataTable dt = new DataTable();
             string sorgu = "SELECT * FROM " + table + " WHERE name LIKE @like";
             using (SQLiteConnection conn = new SQLiteConnection(App.ConnectionString))
             {
@@ -165,14 +162,13 @@ namespace WinAddress5.Class
                 da.SelectCommand = comm;
                 comm.CommandText = sorgu;
                 comm.Parameters.Add(new SQLiteParameter("@like", like + "%"));
-                dt = new DataTable(comm.CommandText);
+                DataTable dt = new DataTable(comm.CommandText);
                 da.Fill(dt);
                 return dt;
             }
         }        
         public DataRow GetDataRow(string table, int id)
         {
-            DataTable dt = new DataTable();
             string sorgu = "SELECT * FROM " + table + " Where id=" + id;
             using (SQLiteConnection conn = new SQLiteConnection(App.ConnectionString))
             {
@@ -181,14 +177,13 @@ namespace WinAddress5.Class
                 comm.Connection = conn;
                 da.SelectCommand = comm;
                 comm.CommandText = sorgu;
-                dt = new DataTable(comm.CommandText);
+                DataTable dt = new DataTable(comm.CommandText);
                 da.Fill(dt);
                 return dt.Rows[0];
             }
         }        
         public DataTable GetLetterTable(string table, string field)
         {
-            DataTable dt = new DataTable();
             string sorgu = "SELECT DISTINCT SUBSTR(" + field + ",1,1) as letter FROM " + table;
             using (SQLiteConnection conn = new SQLiteConnection(App.ConnectionString))
             {
@@ -197,7 +192,7 @@ namespace WinAddress5.Class
                 cmd.Connection = conn;
                 da.SelectCommand = cmd;
                 cmd.CommandText = sorgu;
-                dt = new DataTable(cmd.CommandText);
+                DataTable dt = new DataTable(cmd.CommandText);
                 da.Fill(dt);
                 return dt;
             }
@@ -205,7 +200,6 @@ namespace WinAddress5.Class
         public int GetId(string table, string field, string value)
         {
             int result = 0;
-            DataTable dt = new DataTable();
             string sorgu = "SELECT * FROM " + table + " WHERE " + field + "=@value";
             using (SQLiteConnection conn = new SQLiteConnection(App.ConnectionString))
             {
@@ -215,7 +209,7 @@ namespace WinAddress5.Class
                 da.SelectCommand = comm;
                 comm.CommandText = sorgu;
                 comm.Parameters.Add(new SQLiteParameter("@value", value ?? ""));
-                dt = new DataTable(comm.CommandText);
+                DataTable dt = new DataTable(comm.CommandText);
                 da.Fill(dt);
                 if (dt.Rows.Count > 0)
                 {
@@ -227,7 +221,6 @@ namespace WinAddress5.Class
         public string GetData(string table, string field, int value)
         {
             string result = "";
-            DataTable dt = new DataTable();            
             string sorgu = "SELECT " + field + " FROM " + table +" WHERE id=" + value;
             using (SQLiteConnection conn = new SQLiteConnection(App.ConnectionString))
             {
@@ -236,7 +229,7 @@ namespace WinAddress5.Class
                 comm.Connection = conn;
                 da.SelectCommand = comm;
                 comm.CommandText = sorgu;
-                dt = new DataTable(comm.CommandText);
+                DataTable dt = new DataTable(comm.CommandText);
                 da.Fill(dt);
                 if (dt.Rows.Count > 0)
                 {

@@ -5,9 +5,8 @@ namespace WinAddress5.Class
     {
         public static DataTable GetElementList(string table)
         {
-            DataTable dt = new DataTable();
             Database d = new Database();
-            dt = d.GetDataTable(table);
+            DataTable dt = d.GetDataTable(table);
 
             return dt;
         }

@@ -11,14 +11,7 @@ namespace WinAddress5.Class
         private int id;
         public int Id
         {
-            get
-            {
-                if (id != 0)
-                {
-                    return id;
-                }
-                return 0;
-            }
+            get { return id; }
             set { id = value; }
         }
         public string Name { get; set; }
@@ -76,14 +69,13 @@ namespace WinAddress5.Class
 
         public int ElementId(string table, string field, string data)
         {
-            int elid = 0;
             if (data == "")
             {
                 return 0;
             }
 
             Database dm = new Database();
-            elid = dm.GetId(table, field, data);
+            int elid = dm.GetId(table, field, data);
             if (elid == 0)
             {
                 elid = dm.SaveAndGetId(table, field, data);
@@ -161,9 +153,8 @@ namespace WinAddress5.Class
         }
         public static bool IsNameSaved(string field,string value,int per_id)
         {
-            int elid = 0;
             Database dm = new Database();
-            elid = dm.GetId("tbPersonal", field, value);
+            int elid = dm.GetId("tbPersonal", field, value);
             if (elid == 0 )
             {
                 return false;
@@ -290,8 +281,7 @@ namespace WinAddress5.Class
         }
         private static string Yas(DateTime dateOfBirth)
         {
-            int result = 0;
-            result = DateTime.Now.Year - dateOfBirth.Year;
+            int result = DateTime.Now.Year - dateOfBirth.Year;
             // One year less until this year's birthday has come.
             if (DateTime.Today < dateOfBirth.Date.AddYears(result)) result--;
             if (result > 100)

@@ -115,7 +115,7 @@ public partial class PageNameList
     }
     private void List1_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
-        btnAdd.IsEnabled = List1.SelectedItems.Count == 0 ? false : true;
+        btnAdd.IsEnabled = List1.SelectedItems.Count != 0;
     }
 
     private void List_MouseDoubleClick(object sender, MouseButtonEventArgs e)
@@ -133,7 +133,7 @@ public partial class PageNameList
 
     private void List2_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
-        btnRemove.IsEnabled = List2.SelectedItems.Count == 0 ? false : true;
+        btnRemove.IsEnabled = List2.SelectedItems.Count != 0;
     }
 
     private void btn_Click(object sender, RoutedEventArgs e)

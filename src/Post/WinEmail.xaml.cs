@@ -50,10 +50,10 @@ namespace WinAddress5.Post
 
         private void DegisimKontrol()
         {
-            btnBack.IsEnabled = pageNo == 0 ? false : true;
+            btnBack.IsEnabled = pageNo != 0;
             // Next stays disabled on the last page and while the list of chosen contacts is empty.
-            btnNext.IsEnabled = pageNo == 1 || page0.List2.Items.Count == 0 ? false : true;
-            btnSubmit.IsEnabled = pageNo == 1 ? true : false;            
+            btnNext.IsEnabled = pageNo != 1 && page0.List2.Items.Count != 0;
+            btnSubmit.IsEnabled = pageNo == 1;            
         }
 
         private void Back()

@@ -62,11 +62,11 @@ namespace WinAddress5.Post
 
         private void DegisimKontrol()
         {
-            btnBack.IsEnabled = pageNo == 0 ? false : true;
+            btnBack.IsEnabled = pageNo != 0;
             // Next stays disabled on the last page, page 2, and while no contacts are chosen.
-            btnNext.IsEnabled = pageNo == 2 || page0.List2.Items.Count == 0 ? false : true;
-            btnPrint.IsEnabled = pageNo == 2 ? true : false;
-            btnPreview.IsEnabled = pageNo == 2 ? true : false;
+            btnNext.IsEnabled = pageNo != 2 && page0.List2.Items.Count != 0;
+            btnPrint.IsEnabled = pageNo == 2;
+            btnPreview.IsEnabled = pageNo == 2;
         }
 
         private void Captions()
@@ -152,7 +152,6 @@ namespace WinAddress5.Post
             if (preview == true)
             {
                 using SolidBrush transBrush = new SolidBrush(System.Drawing.Color.FromArgb(80, System.Drawing.Color.Yellow));
-                using SolidBrush fontBrush = new SolidBrush(System.Drawing.Color.Yellow);
                 e.Graphics.FillRectangle(transBrush, 0, 0, page_width, page_height);
             }
 

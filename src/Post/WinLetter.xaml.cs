@@ -60,13 +60,13 @@ namespace WinAddress5.Post
         void DegisimKontrol()
         {
             // Back is disabled on the first page so pageNo never goes below 0.
-            btnBack.IsEnabled = pageNo == 0 ? false : true;
+            btnBack.IsEnabled = pageNo != 0;
             // Next is disabled on the last page and while no contacts are chosen, so pageNo never
             // passes 2 and printing always has at least one row.
-            btnNext.IsEnabled = pageNo == 2 || page0.List2.Items.Count == 0 ? false : true;
+            btnNext.IsEnabled = pageNo != 2 && page0.List2.Items.Count != 0;
             // Printing and preview need the text page with a non-empty body.
-            btnPrint.IsEnabled = pageNo == 2 && page2.txtLatter.Text != "" ? true : false;
-            btnPreview.IsEnabled = pageNo == 2 && page2.txtLatter.Text != "" ? true : false;
+            btnPrint.IsEnabled = pageNo == 2 && page2.txtLatter.Text != "";
+            btnPreview.IsEnabled = pageNo == 2 && page2.txtLatter.Text != "";
         }
         
 
