@@ -426,9 +426,9 @@ namespace WinAddress5
                 dbEngine.CompactDatabase(sourceDBName, destinationDBName,
                 Type.Missing, Type.Missing, Type.Missing);
 
-                File.Delete(App.dataPath + App.ProgramData);
-                File.Copy(App.dataPath + "tmpDB.accdb", App.dataPath + App.ProgramData);
-                File.Delete(App.dataPath + "tmpDB.accdb");
+                File.Delete(sourceDBName);
+                File.Copy(destinationDBName, sourceDBName);
+                File.Delete(destinationDBName);
 
             }
             catch (Exception ex)

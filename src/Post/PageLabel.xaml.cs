@@ -212,12 +212,11 @@ namespace WinAddress5.Post
             {
                 txtTop.Text = "0";
             }
-            // 12 and 32 are imgAdr's height and width in the XAML, so the address image stays
-            // fully inside the label. If the label is smaller than the image, the upper bound goes
-            // negative and overrides the zero clamp.
-            if (int.Parse(txtTop.Text) > lbl_height-12)
+            // The address image stays fully inside the label. If the label is smaller than the
+            // image, the upper bound goes negative and overrides the zero clamp.
+            if (int.Parse(txtTop.Text) > lbl_height - (int)imgAdr.Height)
             {
-                txtTop.Text = (lbl_height - 12).ToString();
+                txtTop.Text = (lbl_height - (int)imgAdr.Height).ToString();
             }
 
 
@@ -225,9 +224,9 @@ namespace WinAddress5.Post
             {
                 txtLeft.Text = "0";
             }
-            if (int.Parse(txtLeft.Text) > lbl_width - 32)
+            if (int.Parse(txtLeft.Text) > lbl_width - (int)imgAdr.Width)
             {
-                txtLeft.Text = (lbl_width - 32).ToString();
+                txtLeft.Text = (lbl_width - (int)imgAdr.Width).ToString();
             }
 
             // The clamped values are applied to the address too, so the box, the field and the
