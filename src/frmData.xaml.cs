@@ -209,8 +209,6 @@ namespace WinAddress5
         private void Add()
         {
 
-            DataRowView current = (DataRowView)dataGrid1.SelectedItem;
-
 
             if (cb1.SelectedIndex == 0)
             {

@@ -350,7 +350,7 @@ namespace WinAddress5
                 return;
             }
 
-            if (KayitKontrol() == true)
+            if (KayitKontrol())
             {
                 var per = new Personal();
                 int id = App.personal_id;
@@ -497,7 +497,7 @@ namespace WinAddress5
             while (IsSaved > 0)
             {
                 pctName = RandomString.GetString() + ".png";
-                if (Personal.IsNameSaved("picture", pctName, 0) == false)
+                if (!Personal.IsNameSaved("picture", pctName, 0))
                 {
                     IsSaved = 0;
                 }
@@ -512,7 +512,7 @@ namespace WinAddress5
         /// </summary>
         private bool KayitKontrol()
         {
-            if (Personal.IsNameSaved("name", txtName.Text, App.personal_id) == true)
+            if (Personal.IsNameSaved("name", txtName.Text, App.personal_id))
             {
                 MessageBoxResult result = MessageBox.Show(txtName.Text + " " +
                                 Resource.rec_pre, Resource.app_name, MessageBoxButton.YesNo);

@@ -13,7 +13,6 @@ namespace WinAddress5
     /// </summary>
     public partial class PageEmailBody : Page
     {
-        Boolean? result;
         /// <summary>
         /// Static so the current subject and body can be read without a reference to this page;
         /// every instance shares them.
@@ -42,9 +41,8 @@ namespace WinAddress5
             // Opens the settings window on the tab at index 4.
             _ws.tabControl.SelectedIndex=4; 
             _ws.ShowDialog();
-            result = _ws.DialogResult;
             // The sender field is refreshed only when settings were confirmed.
-            if (result == true)
+            if (_ws.DialogResult == true)
             {
                 txtFrom.Text = Settings.Default.email_from;
             }

@@ -186,7 +186,7 @@ namespace WinAddress5.Post
         {
             System.Windows.Controls.TextBox txt = (System.Windows.Controls.TextBox)sender;
 
-            if (txt.Text != "" && IsNumeric(txt.Text) == false)
+            if (txt.Text != "" && !IsNumeric(txt.Text))
             {
                 System.Windows.Forms.MessageBox.Show("You must enter a numeric value");
 
@@ -225,7 +225,7 @@ namespace WinAddress5.Post
         {
             System.Windows.Controls.TextBox txt = (System.Windows.Controls.TextBox)sender;
 
-            if (txt.Text != "" && IsDouble(txt.Text) == false)
+            if (txt.Text != "" && !IsDouble(txt.Text))
             {
                 System.Windows.Forms.MessageBox.Show("You must enter a numeric value");
                 txt.Text = txt.Text.Substring(0,txt.Text.Length-1);

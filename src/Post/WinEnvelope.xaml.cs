@@ -172,7 +172,7 @@ public partial class WinEnvelope
         try
         {
             //baslik 
-            if (header_visible == true)
+            if (header_visible)
             {
                 using System.Drawing.Image img = System.Drawing.Image.FromFile(App.dataPath + "Images/header.png");
                 e.Graphics.DrawImage(img, header_left, header_top);

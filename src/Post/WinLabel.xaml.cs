@@ -149,7 +149,7 @@ namespace WinAddress5.Post
         private void printDocument1_PrintPage(object sender, PrintPageEventArgs e)
         {
             // Transparan en üstte sadece önizleme için
-            if (preview == true)
+            if (preview)
             {
                 using SolidBrush transBrush = new SolidBrush(System.Drawing.Color.FromArgb(80, System.Drawing.Color.Yellow));
                 e.Graphics.FillRectangle(transBrush, 0, 0, page_width, page_height);
@@ -177,7 +177,7 @@ namespace WinAddress5.Post
                 // 1, row 2.
                 int modulo = etiketSayisi % col;
                 int moduloX = etiketSayisi / col;
-                if (preview == true)
+                if (preview)
                 {
                     int labelLeft = (int)(lbl_dis_horizontal + (lbl_width + lbl_intent_x) * modulo);
                     int labelTop = (int)(lbl_dis_vertical + (lbl_height + lbl_intent_y) * moduloX);
